@@ -1,0 +1,8 @@
+public class ButtonBoostersBack : GUIButton
+{
+	protected override void action()
+	{
+		// Hides only the boosters page, leaving the shop open.
+		GSceneGame.obj.dialogShop.dialogIndex.dialogBoosters.hide();
+	}
+}

@@ -1,0 +1,8 @@
+public class ButtonFliesBack : GUIButton
+{
+	protected override void action()
+	{
+		// Hides only the flies page, leaving the shop open.
+		GSceneGame.obj.dialogShop.dialogIndex.dialogFlies.hide();
+	}
+}

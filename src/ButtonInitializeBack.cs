@@ -1,0 +1,8 @@
+public class ButtonInitializeBack : GUIButton
+{
+	protected override void action()
+	{
+		// Hides only the initialization page, leaving the shop open.
+		GSceneGame.obj.dialogShop.dialogIndex.dialogInitialize.hide();
+	}
+}

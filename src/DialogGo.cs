@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Dialog with no behaviour beyond GUIDialog2.
+/// </summary>
+public class DialogGo : GUIDialog2 {
+}

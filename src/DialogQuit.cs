@@ -1,0 +1,6 @@
+/// <summary>
+/// Quit confirmation screen; all behaviour comes from GUIDialog2 and its buttons.
+/// </summary>
+public class DialogQuit : GUIDialog2
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MysteryBoxBonusSurprise : MysteryBoxBonusBooster {
+    protected override Booster booster() {
+        // Surprise booster entry.
+        return GSceneGame.boosters.surprise;
+    }
+}
