@@ -3,6 +3,6 @@ public class ButtonBerriesBack : GUIButton
 	protected override void action()
 	{
 		// Hides only the berries page, leaving the shop open.
-		GSceneGame.obj.dialogShop.dialogIndex.dialogBerries.hide();
+		GSceneGame.obj.dialogShopBerries.hide();
 	}
 }

@@ -3,6 +3,6 @@ public class ButtonBoostersBack : GUIButton
 	protected override void action()
 	{
 		// Hides only the boosters page, leaving the shop open.
-		GSceneGame.obj.dialogShop.dialogIndex.dialogBoosters.hide();
+		GSceneGame.obj.dialogShopBoosters.hide();
 	}
 }

@@ -3,6 +3,6 @@ public class ButtonFliesBack : GUIButton
 	protected override void action()
 	{
 		// Hides only the flies page, leaving the shop open.
-		GSceneGame.obj.dialogShop.dialogIndex.dialogFlies.hide();
+		GSceneGame.obj.dialogShopFlies.hide();
 	}
 }

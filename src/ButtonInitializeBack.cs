@@ -3,6 +3,6 @@ public class ButtonInitializeBack : GUIButton
 	protected override void action()
 	{
 		// Hides only the initialization page, leaving the shop open.
-		GSceneGame.obj.dialogShop.dialogIndex.dialogInitialize.hide();
+		GSceneGame.obj.dialogShopInitializeBerries.hide();
 	}
 }

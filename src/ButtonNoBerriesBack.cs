@@ -2,7 +2,7 @@ public class ButtonNoBerriesBack : GUIButton
 {
 	protected override void action()
 	{
-		// This notice sits inside the boosters page and is closed through goBack, not hide.
-		GSceneGame.obj.dialogShop.dialogIndex.dialogBoosters.dialogNoBerries.goBack();
+		// Hiding the notice returns to the page it was forwarded from.
+		GSceneGame.obj.dialogShopNoBerries.hide();
 	}
 }

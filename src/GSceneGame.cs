@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com;
 using Hierarchy = com.hierarchy;
 using Interpolation = com.interpolation;
 using System.Collections.Generic;
@@ -102,7 +101,7 @@ public class GSceneGame : MonoBehaviour
         world = obj.WorldObject;
 
         //fix rand engine
-        rand.reseed();        
+        com.rand.reseed();        
     }
 
     void Start()

@@ -10,7 +10,7 @@ public class IntroKeyExit : MonoBehaviour
 		{
 			// The key is ignored while the shop dialog is active, so closing the shop never also
 			// quits.
-			if (!GSceneGame.obj.dialogShop.gameObject.activeSelf)
+			if (!GSceneGame.obj.dialogShopCommon.gameObject.activeSelf)
 			{
 				// In the editor, Unity ignores this call, so the log line is the only visible
 				// effect there.

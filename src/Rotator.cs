@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows its children (the ads) one at a time; reset goes back to the first of them.
+/// </summary>
+public class Rotator : MonoBehaviour
+{
+    public void reset()
+    {
+        if (transform.childCount > 0)
+            com.hierarchy.activateChildExclusive(transform, 0);
+    }
+}
