@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+// A player's session: the start in its own process, with its own data folder, fed commands on
+// standard input.
+public sealed class Session : IDisposable
+{
+    static readonly string Dir = Path.GetDirectoryName(typeof(Session).Assembly.Location);
+    readonly Process process;
+    readonly StringBuilder output = new StringBuilder();
+    public readonly string Data;
+
+    public Session(string data = null, string args = "")
+    {
+        Data = data ?? NewDataFolder();
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Dir, "Host.dll") + "\" " + args)
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+        };
+        start.Environment["PERSISTENT_DATA_PATH"] = Data;
+        process = Process.Start(start);
+    }
+
+    public static string NewDataFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "flapgame-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    public Session Do(params string[] commands)
+    {
+        foreach (string c in commands) process.StandardInput.WriteLine(c);
+        return this;
+    }
+
+    // The screen now, and what was printed before it since the last read.
+    public string Screen()
+    {
+        Do("screen");
+        StringBuilder part = new StringBuilder();
+        string line;
+        while ((line = process.StandardOutput.ReadLine()) != null)
+        {
+            part.AppendLine(line);
+            if (line == "(end of screen)") break;
+        }
+        output.Append(part);
+        return part.ToString();
+    }
+
+    // Ends the input and returns all that the session printed.
+    public string End()
+    {
+        process.StandardInput.Close();
+        output.Append(process.StandardOutput.ReadToEnd());
+        process.WaitForExit();
+        return output.ToString();
+    }
+
+    public void Dispose()
+    {
+        if (!process.HasExited) process.Kill();
+        process.Dispose();
+    }
+
+    // The text or texture shown by the first object at the end of the path, or null.
+    public static string Shown(string screen, string path)
+    {
+        string[] all = AllShown(screen, path);
+        return all.Length > 0 ? all[0] : null;
+    }
+
+    public static string[] AllShown(string screen, string path)
+    {
+        MatchCollection m = Regex.Matches(screen, "^  (?:\\S*/)?" + Regex.Escape(path) + " -?\\d+,-?\\d+ (.*)$", RegexOptions.Multiline);
+        return m.Select(x => x.Groups[1].Value.Trim('"', '[', ']')).ToArray();
+    }
+
+    // The number a counter's digits show (its blank digits left out).
+    public static string Counter(string screen, string counter)
+    {
+        string number = "";
+        for (int i = 0; ; i++)
+        {
+            string digit = Shown(screen, counter + "/Digits/Digit" + i + "/Planes/Plane0");
+            if (digit == null) return number;
+            if (digit != "blank") number = digit + number;
+        }
+    }
+}
