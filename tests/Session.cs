@@ -32,6 +32,9 @@ public sealed class Session : IDisposable
         return folder;
     }
 
+    // All that was read so far.
+    public string Output { get { return output.ToString(); } }
+
     public Session Do(params string[] commands)
     {
         foreach (string c in commands) process.StandardInput.WriteLine(c);
@@ -79,6 +82,28 @@ public sealed class Session : IDisposable
     {
         MatchCollection m = Regex.Matches(screen, "^  (?:\\S*/)?" + Regex.Escape(path) + " -?\\d+,-?\\d+ (.*)$", RegexOptions.Multiline);
         return m.Select(x => x.Groups[1].Value.Trim('"', '[', ']')).ToArray();
+    }
+
+    // The pixel of the first object at the end of the path, or null.
+    public static int[] Position(string screen, string path)
+    {
+        Match m = Regex.Match(screen, "^  (?:\\S*/)?" + Regex.Escape(path) + " (-?\\d+),(-?\\d+) ", RegexOptions.Multiline);
+        return m.Success ? new[] { int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value) } : null;
+    }
+
+    // Plays a flight as a player does: a tap on the right of the screen whenever the bird is below
+    // the middle. Returns the last screen, once the time is up or the bird is gone.
+    public string Fly(float seconds)
+    {
+        string screen = Screen();
+        for (int step = 0; step < seconds * 30; step++)
+        {
+            int[] bird = Position(screen, "Body/BodySprite");
+            if (bird == null) break;
+            Do(bird[1] < 384 ? "tap 400 60" : "wait 0.03");
+            screen = Screen();
+        }
+        return screen;
     }
 
     // The number a counter's digits show (its blank digits left out).

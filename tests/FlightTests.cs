@@ -1,0 +1,45 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Job 2: a flight in each mode, from ready to the outro; the record kept, saved and submitted.
+public class FlightTests
+{
+    static string Settings(Session s)
+    {
+        return com.crypto.decodeStringBase64(File.ReadAllText(Path.Combine(s.Data, "set1")));
+    }
+
+    [Fact]
+    public void EasyFlightScoresPassedColumnsAndKeepsTheRecord()
+    {
+        using Session s = new Session();
+        s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1");
+        string ready = s.Screen();
+        Assert.Equal("ModeTagEasy", Session.Shown(ready, "DialogReady/ModeTagsGroup/ModeTagEasy"));
+        Assert.Null(Session.Shown(ready, "ModeTagNormal"));
+        s.Do("tap 400 60");
+        string flying = s.Fly(7);
+        Assert.Null(Session.Shown(flying, "DialogReady/ModeTagsGroup/ModeTagEasy"));
+        Assert.NotNull(Session.Position(flying, "Body/BodySprite"));
+        s.Do("wait 1.2");
+        string score = Session.Counter(s.Screen(), "DialogHUD/Counter");
+        int passed = Regex.Matches(s.Output, "^Sound: ColumnsPass\\d$", RegexOptions.Multiline).Count;
+        Assert.True(passed >= 2);
+        Assert.Equal(passed.ToString(), score);
+        s.Do("wait 3");
+        string outro = s.Screen();
+        Assert.Equal(score, Session.Counter(outro, "DialogOutro/CounterCurrent"));
+        Assert.Equal("HiScore", Session.Shown(outro, "DialogOutro/HiScore"));
+        Assert.Null(Session.Shown(outro, "SignsGroup/SignEqual"));
+        Assert.Equal("ModeTagEasy", Session.Shown(outro, "DialogOutro/ModeTagsGroup/ModeTagEasy"));
+        Assert.Equal("1", Session.Shown(outro, "FlightOverTag/FlightNumber"));
+        string all = s.End();
+        Assert.Contains("<HiScoreEasy>" + score + "</HiScoreEasy>", Settings(s));
+        Assert.Contains("<FlightNumber>1</FlightNumber>", Settings(s));
+        Assert.Equal(4, Regex.Matches(all, "^submitScoreSucceededEvent$", RegexOptions.Multiline).Count);
+        Assert.Contains("leaderboardId: leaderboard.easy", all);
+        Assert.Contains("leaderboardId: leaderboard.easy\n  score: " + score, all);
+        Assert.DoesNotContain("Exception", all);
+    }
+}
