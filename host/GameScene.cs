@@ -124,7 +124,7 @@ namespace Host
                 defaults.SplitOffsetYMin, defaults.SplitOffsetYMax, defaults.SplitMin, defaults.SplitMax,
                 defaults.Speed, defaults.Interval, defaults.TiltedColumnAngleMin, defaults.TiltedColumnAngleMax, 40, 20, 5);
             game.ModeEasy = Mode(GSceneGame.DifficultyMode.DifficultyLevel.Easy, "leaderboard.easy",
-                -0.4f, 0.4f, 2.8f, 2.8f, 1.5f, 3.0f, -5, 5, 100, 100, 100);
+                -0.3f, 0.3f, 2.8f, 2.8f, 1.5f, 3.0f, -5, 5, 100, 100, 100);
             game.ModeHard = Mode(GSceneGame.DifficultyMode.DifficultyLevel.Hard, "leaderboard.hard",
                 -1.5f, 2.3f, 1.4f, 1.5f, 2.2f, 2.2f, -15, 15, 30, 20, 5);
             game.Mode4 = Mode(GSceneGame.DifficultyMode.DifficultyLevel.Mode4, "leaderboard.mode4",

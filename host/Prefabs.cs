@@ -12,6 +12,7 @@ namespace Host
             GameObject body = Obj("Body", f.transform);
             f.Body = Add<Rigidbody2D>(body);
             f.Body.gravityScale = 5;
+            f.ForceV = 6;
             Box(body, 0.5f, 0.5f, "BirdBody");
             Add<FlappyCollisionNotifier>(body).flappy = f;
             f.BodySprite = Sprite("BodySprite", body.transform, art, 0, 0, 0.5f, 0.5f);

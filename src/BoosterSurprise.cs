@@ -14,12 +14,9 @@ public class BoosterSurprise : Booster
 
     }
 
-    /// <summary>
-    /// Returns the same name as the speed-up booster.
-    /// </summary>
     public override string name()
     {
-        return "SpeedUp";
+        return "Surprise";
     }
 
     /// <summary>

@@ -446,7 +446,7 @@ public class GSceneGame : MonoBehaviour
 
     public static void eventObstacleGenerated( Column col )
     {
-        world.lifeforms.addNewLifeform();
+        world.lifeforms.generate();
     }
 
 

@@ -1,15 +1,9 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
 // Job 2: a flight in each mode, from ready to the outro; the record kept, saved and submitted.
 public class FlightTests
 {
-    static string Settings(Session s)
-    {
-        return com.crypto.decodeStringBase64(File.ReadAllText(Path.Combine(s.Data, "set1")));
-    }
-
     [Fact]
     public void EasyFlightScoresPassedColumnsAndKeepsTheRecord()
     {
@@ -35,11 +29,32 @@ public class FlightTests
         Assert.Equal("ModeTagEasy", Session.Shown(outro, "DialogOutro/ModeTagsGroup/ModeTagEasy"));
         Assert.Equal("1", Session.Shown(outro, "FlightOverTag/FlightNumber"));
         string all = s.End();
-        Assert.Contains("<HiScoreEasy>" + score + "</HiScoreEasy>", Settings(s));
-        Assert.Contains("<FlightNumber>1</FlightNumber>", Settings(s));
+        Assert.Contains("<HiScoreEasy>" + score + "</HiScoreEasy>", s.Settings());
+        Assert.Contains("<FlightNumber>1</FlightNumber>", s.Settings());
         Assert.Equal(4, Regex.Matches(all, "^submitScoreSucceededEvent$", RegexOptions.Multiline).Count);
         Assert.Contains("leaderboardId: leaderboard.easy", all);
         Assert.Contains("leaderboardId: leaderboard.easy\n  score: " + score, all);
         Assert.DoesNotContain("Exception", all);
+    }
+
+    [Fact]
+    public void NormalAndHardApplyTheirModes()
+    {
+        using Session s = new Session(Session.Played());
+        s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlay", "wait 1");
+        Assert.Equal("ModeTagNormal", Session.Shown(s.Screen(), "DialogReady/ModeTagsGroup/ModeTagNormal"));
+        s.Do("tap 400 60", "wait 4");
+        string normal = s.Screen();
+        Assert.Equal("ModeTagNormal", Session.Shown(normal, "DialogOutro/ModeTagsGroup/ModeTagNormal"));
+        Assert.Equal("SignEqual", Session.Shown(normal, "SignsGroup/SignEqual"));
+        Assert.Equal("1", Session.Shown(normal, "FlightOverTag/FlightNumber"));
+        s.Do("tap ButtonHome", "wait 2", "tap ButtonPlayHard", "wait 1");
+        Assert.Equal("ModeTagHard", Session.Shown(s.Screen(), "DialogReady/ModeTagsGroup/ModeTagHard"));
+        s.Do("tap 400 60", "wait 4");
+        string hard = s.Screen();
+        Assert.Equal("ModeTagHard", Session.Shown(hard, "DialogOutro/ModeTagsGroup/ModeTagHard"));
+        Assert.Null(Session.Shown(hard, "ModeTagNormal"));
+        Assert.Equal("2", Session.Shown(hard, "FlightOverTag/FlightNumber"));
+        Assert.DoesNotContain("Exception", s.End());
     }
 }

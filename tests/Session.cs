@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml.Serialization;
 
 // A player's session: the start in its own process, with its own data folder, fed commands on
 // standard input.
@@ -24,6 +25,23 @@ public sealed class Session : IDisposable
         start.Environment["PERSISTENT_DATA_PATH"] = Data;
         process = Process.Start(start);
     }
+
+    // A data folder whose settings file (the game's own format: base64 XML and an Adler-32 checksum)
+    // holds what a player who has played before would have.
+    public static string Played(Action<App.XSettings> change = null)
+    {
+        App.XSettings settings = new App.XSettings { IntroductionPlayed = true, LastPlayedVersion = App.Version, AppRun = 1, LastPlayedTime = DateTime.Now };
+        change?.Invoke(settings);
+        StringWriter xml = new StringWriter();
+        new XmlSerializer(typeof(App.XSettings)).Serialize(xml, settings);
+        string folder = NewDataFolder();
+        File.WriteAllText(Path.Combine(folder, "set1"), com.crypto.encodeStringBase64(xml.ToString()));
+        File.WriteAllBytes(Path.Combine(folder, "csa1"), BitConverter.GetBytes(com.crypto.generateAdler32Checksum(xml.ToString())));
+        return folder;
+    }
+
+    // The settings that the game saved, as XML.
+    public string Settings() { return com.crypto.decodeStringBase64(File.ReadAllText(Path.Combine(Data, "set1"))); }
 
     public static string NewDataFolder()
     {
@@ -92,19 +110,23 @@ public sealed class Session : IDisposable
     }
 
     // Plays a flight as a player does: a tap on the right of the screen whenever the bird is below
-    // the middle. Returns the last screen, once the time is up or the bird is gone.
-    public string Fly(float seconds)
+    // the height it keeps to (the middle). Returns the last screen, once the time is
+    // up, the bird is gone, or what was awaited was printed.
+    public string Fly(float seconds, int height = 400, string awaited = null)
     {
         string screen = Screen();
         for (int step = 0; step < seconds * 30; step++)
         {
             int[] bird = Position(screen, "Body/BodySprite");
-            if (bird == null) break;
-            Do(bird[1] < 384 ? "tap 400 60" : "wait 0.03");
+            if (bird == null || awaited != null && Output.Contains(awaited)) break;
+            Do(bird[1] < height ? "tap 400 60" : "wait 0.03");
             screen = Screen();
         }
         return screen;
     }
+
+    // How many times a line was printed alone.
+    public int Count(string line) { return Regex.Matches(Output, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count; }
 
     // The number a counter's digits show (its blank digits left out).
     public static string Counter(string screen, string counter)

@@ -1,0 +1,50 @@
+using Xunit;
+
+// Job 3: what the bird eats in flight (Easy brings a berry, a fly and each bug with every column,
+// the lifeforms at the height the bird keeps to).
+public class InFlightTests
+{
+    [Fact]
+    public void BerriesCrownFliesAndBugsAreCounted()
+    {
+        using Session s = new Session(Session.Played(x => x.HiScoreEasy = 1));
+        s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1", "tap 400 60");
+        s.Fly(7);
+        string screen = s.Fly(12, awaited: "Sound: BerryConsumed");
+        Assert.NotNull(Session.Position(screen, "Body/BodySprite"));
+        Assert.Equal("Crown", Session.Shown(screen, "Body/Crown"));
+        Assert.Equal(1, s.Count("Sound: CrownBonusConsumed"));
+        int berries = s.Count("Sound: BerryConsumed");
+        Assert.True(berries >= 1);
+        Assert.Equal(berries.ToString(), Session.Shown(screen, "DialogHUD/BerriesText"));
+        int eaten = int.Parse(Session.Shown(screen, "DialogHUD/FliesText"));
+        Assert.True(eaten >= 1);
+        foreach (string bug in new[] { "SpeedBug", "MagnetBug", "ShieldBug", "SurpriseBug" })
+        {
+            int boosters = int.Parse(Session.Shown(screen, "ButtonBoosterLifeform" + bug + "/Count"));
+            Assert.True(boosters >= 1);
+            eaten += boosters;
+        }
+        Assert.Equal(s.Count("Sound: LifeformDevoured"), eaten);
+        Assert.DoesNotContain("Exception", s.End());
+    }
+}
+
+// The rule under the lifeforms: once generation is off (the bird is dead), a new column brings none.
+[Collection("InProcess")]
+public class LifeformRuleTests
+{
+    [Fact]
+    public void NoLifeformsComeWhileGenerationIsOff()
+    {
+        InProcess game = new InProcess().Run(Session.Played(), "tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1", "tap 400 60", "wait 0.2");
+        dynamic lifeforms = game.Static("GSceneGame", "world").lifeforms;
+        int before = lifeforms.LifeformList.Count;
+        lifeforms.enableGeneration(false);
+        game.Call("GSceneGame", "eventObstacleGenerated", new object[] { null });
+        Assert.Equal(before, (int)lifeforms.LifeformList.Count);
+        lifeforms.enableGeneration(true);
+        game.Call("GSceneGame", "eventObstacleGenerated", new object[] { null });
+        Assert.Equal(before + 5, (int)lifeforms.LifeformList.Count);
+    }
+}
