@@ -41,7 +41,9 @@ public sealed class Session : IDisposable
     }
 
     // The settings that the game saved, as XML.
-    public string Settings() { return com.crypto.decodeStringBase64(File.ReadAllText(Path.Combine(Data, "set1"))); }
+    public string Settings() { return SettingsIn(Data); }
+
+    public static string SettingsIn(string data) { return com.crypto.decodeStringBase64(File.ReadAllText(Path.Combine(data, "set1"))); }
 
     public static string NewDataFolder()
     {
