@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Serialization;
 using Xunit;
 
 // Job 1: launch, settings, runs, intro with version tag, the on-screen log.
@@ -23,5 +24,39 @@ public class LaunchTests
         Assert.DoesNotContain("Exception", all);
         Assert.True(File.Exists(Path.Combine(s.Data, "set1")));
         Assert.True(File.Exists(Path.Combine(s.Data, "csa1")));
+    }
+
+    [Fact]
+    public void OldXmlSettingsAreMigratedThenReadBackAndRunsCounted()
+    {
+        string data = Session.NewDataFolder();
+        using (StreamWriter old = new StreamWriter(Path.Combine(data, "settings.xml")))
+            new XmlSerializer(typeof(App.XSettings)).Serialize(old, new App.XSettings { BerriesAmount = 42, AppRun = 3, IntroductionPlayed = true });
+        using (Session s = new Session(data))
+        {
+            Assert.Equal("42", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
+            Assert.Contains("Migrated from settings version 0", s.End());
+        }
+        Assert.False(File.Exists(Path.Combine(data, "settings.xml")));
+        Assert.Contains("<AppRun>4</AppRun>", Session.SettingsIn(data));
+        using (Session s = new Session(data))
+        {
+            Assert.Equal("42", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
+            Assert.Contains("Loaded settings version 1", s.End());
+        }
+        Assert.Contains("<AppRun>5</AppRun>", Session.SettingsIn(data));
+    }
+
+    [Fact]
+    public void AnEditedSettingsFileFailsItsChecksumAndDefaultsAreUsed()
+    {
+        string data = Session.Played(x => x.BerriesAmount = 50);
+        string file = Path.Combine(data, "set1");
+        string xml = com.crypto.decodeStringBase64(File.ReadAllText(file)).Replace("<BerriesAmount>50<", "<BerriesAmount>500<");
+        File.WriteAllText(file, com.crypto.encodeStringBase64(xml));
+        using Session s = new Session(data);
+        Assert.Contains("Checksum error", s.End());
+        Assert.Contains("<BerriesAmount>0</BerriesAmount>", s.Settings());
+        Assert.Contains("<AppRun>1</AppRun>", s.Settings());
     }
 }
