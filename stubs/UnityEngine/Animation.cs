@@ -28,7 +28,6 @@ namespace UnityEngine
 
         public string name { get; internal set; }
         public float speed = 1;
-        public float length { get { return clip.length; } }
         public float normalizedTime
         {
             get { return clip.length > 0 ? time / clip.length : 0; }

@@ -13,7 +13,7 @@ namespace UnityEngine
         // Where the engine's log, Debug and the plugin write.
         public static TextWriter Out = Console.Out;
         public static bool QuitRequested { get; internal set; }
-        public static int FrameCount { get; private set; }
+        static int FrameCount;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> pendingDestroy = new List<Object>();

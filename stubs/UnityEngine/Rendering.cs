@@ -43,7 +43,6 @@ namespace UnityEngine
     {
         Material shared;
         bool instanced;
-        public bool enabled = true;
 
         public Material sharedMaterial { get { return shared; } set { shared = value; instanced = false; } }
 
@@ -67,9 +66,7 @@ namespace UnityEngine
 
         internal override void CopyFrom(Component source)
         {
-            Renderer r = (Renderer)source;
-            shared = r.shared;
-            enabled = r.enabled;
+            shared = ((Renderer)source).shared;
         }
     }
 
