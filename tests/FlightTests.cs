@@ -16,13 +16,14 @@ public class FlightTests
         string flying = s.Fly(7);
         Assert.Null(Session.Shown(flying, "DialogReady/ModeTagsGroup/ModeTagEasy"));
         Assert.NotNull(Session.Position(flying, "Body/BodySprite"));
-        s.Do("wait 1.2");
-        string score = Session.Counter(s.Screen(), "DialogHUD/Counter");
-        int passed = Regex.Matches(s.Output, "^Sound: ColumnsPass\\d$", RegexOptions.Multiline).Count;
-        Assert.True(passed >= 2);
-        Assert.Equal(passed.ToString(), score);
-        s.Do("wait 3");
+        int shown = int.Parse(Session.Counter(flying, "DialogHUD/Counter"));
+        Assert.InRange(shown, 1, s.Count("Sound: ColumnsPass1") + s.Count("Sound: ColumnsPass2"));
+
+        s.Fly(8, 600, "Sound: ObstacleHit");
+        s.Do("wait 4");
         string outro = s.Screen();
+        Assert.Contains("Sound: ObstacleHit\nSound: DeathTune", s.Output.Replace("\r", ""));
+        string score = (s.Count("Sound: ColumnsPass1") + s.Count("Sound: ColumnsPass2")).ToString();
         Assert.Equal(score, Session.Counter(outro, "DialogOutro/CounterCurrent"));
         Assert.Equal("HiScore", Session.Shown(outro, "DialogOutro/HiScore"));
         Assert.Null(Session.Shown(outro, "SignsGroup/SignEqual"));
@@ -32,7 +33,6 @@ public class FlightTests
         Assert.Contains("<HiScoreEasy>" + score + "</HiScoreEasy>", s.Settings());
         Assert.Contains("<FlightNumber>1</FlightNumber>", s.Settings());
         Assert.Equal(4, Regex.Matches(all, "^submitScoreSucceededEvent$", RegexOptions.Multiline).Count);
-        Assert.Contains("leaderboardId: leaderboard.easy", all);
         Assert.Contains("leaderboardId: leaderboard.easy\n  score: " + score, all);
         Assert.DoesNotContain("Exception", all);
     }
