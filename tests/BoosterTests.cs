@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Job 4: the booster panel in flight and each booster; the shop's boosters page (part of job 7).
@@ -11,6 +12,13 @@ public class BoosterTests
         return s;
     }
 
+    // How far the cities scrolled between two screens (a city moves less than the space between two).
+    static int CitiesMoved(string before, string after)
+    {
+        int[][] was = Session.Positions(before, "Cities/City(Clone)"), now = Session.Positions(after, "Cities/City(Clone)");
+        return was.SelectMany(b => now.Select(a => b[0] - a[0])).Where(d => d > 0).Min();
+    }
+
     [Fact]
     public void PanelSlowsTheGameAndTheShieldTakesAHit()
     {
@@ -18,8 +26,7 @@ public class BoosterTests
         s.Do("tap 60 60", "wait 0.3");
         string open = s.Screen();
         s.Do("wait 0.5");
-        int moved = Session.Position(open, "Cities/City(Clone)")[0] - Session.Position(s.Screen(), "Cities/City(Clone)")[0];
-        Assert.InRange(moved, 1, 6);
+        Assert.InRange(CitiesMoved(open, s.Screen()), 1, 6);
         Assert.Equal("2", Session.Shown(open, "ButtonBoosterLifeformShieldBug/Count"));
 
         string shielded = s.Do("tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
@@ -52,8 +59,7 @@ public class BoosterTests
         string before = s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformSpeedBug").Fly(1.5f);
         Assert.Contains("* activating: BoosterSpeedUp", s.Output);
         string after = s.Fly(0.5f);
-        int cities = Session.Position(before, "Cities/City(Clone)")[0] - Session.Position(after, "Cities/City(Clone)")[0];
-        Assert.InRange(cities, 80, 110);
+        Assert.InRange(CitiesMoved(before, after), 80, 110);
 
         s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformSurpriseBug").Fly(0.3f);
         Assert.Contains("* activating: BoosterSurprise", s.Output);

@@ -105,10 +105,12 @@ public sealed class Session : IDisposable
     }
 
     // The pixel of the first object at the end of the path, or null.
-    public static int[] Position(string screen, string path)
+    public static int[] Position(string screen, string path) { return Positions(screen, path).FirstOrDefault(); }
+
+    public static int[][] Positions(string screen, string path)
     {
-        Match m = Regex.Match(screen, "^  (?:\\S*/)?" + Regex.Escape(path) + " (-?\\d+),(-?\\d+) ", RegexOptions.Multiline);
-        return m.Success ? new[] { int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value) } : null;
+        MatchCollection m = Regex.Matches(screen, "^  (?:\\S*/)?" + Regex.Escape(path) + " (-?\\d+),(-?\\d+) ", RegexOptions.Multiline);
+        return m.Select(x => new[] { int.Parse(x.Groups[1].Value), int.Parse(x.Groups[2].Value) }).ToArray();
     }
 
     // Plays a flight as a player does: a tap on the right of the screen whenever the bird is below
