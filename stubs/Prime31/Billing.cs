@@ -1,6 +1,7 @@
 // Stand-in for the store plugin's billing (GoogleIAB, GoogleIABManager): no store is reached. It answers
-// unpaid: a purchase fails unless a test's own call has made it pay. Its events arrive on a later
-// frame, never inside the call that causes them.
+// unpaid: a purchase fails unless a test's own call has made it pay. It knows no products, so the
+// shop's price tags keep their placeholder. Its events arrive on a later frame, never inside the call
+// that causes them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -60,7 +61,6 @@ public class GoogleIAB
     static bool supported = true;
     static bool pays;
     static readonly List<GooglePurchase> held = new List<GooglePurchase>();
-    static readonly List<GoogleSkuInfo> known = new List<GoogleSkuInfo>();
 
     // For tests only: no start, setting or scene calls these.
     public static void setPaysForTests(bool doPay) { pays = doPay; }
@@ -71,10 +71,10 @@ public class GoogleIAB
         GoogleIABManager.billingSupported(supported);
     }
 
-    // Answers with the purchases it holds and the products it knows of those asked for.
+    // Answers with the purchases it holds, and no products.
     public static void queryInventory(string[] skus)
     {
-        GoogleIABManager.inventory(new List<GooglePurchase>(held), known.FindAll(k => Array.IndexOf(skus, k.productId) >= 0));
+        GoogleIABManager.inventory(new List<GooglePurchase>(held), new List<GoogleSkuInfo>());
     }
 
     public static void purchaseProduct(string sku)

@@ -5,11 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class GPGScore
-{
-    public string leaderboardId;
-    public long value;
-}
+public class GPGScore { }
 
 // Only sign-in and score submission are raised; the other events are declared for the game's handlers.
 #pragma warning disable CS0067

@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public float length;
+        internal float length;
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
@@ -42,7 +42,7 @@ namespace UnityEngine
         readonly List<AnimationState> states = new List<AnimationState>();
         readonly Queue<string> queued = new Queue<string>();
 
-        public AnimationClip clip;
+        internal AnimationClip clip;
 
         public void AddClip(AnimationClip c, string newName)
         {

@@ -60,7 +60,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly;
+                    bool serialized = f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly;
                     if (!serialized) continue;
                     object value = Copy(f.GetValue(from), map);
                     if (value != Skip) f.SetValue(to, value);

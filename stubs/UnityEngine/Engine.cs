@@ -40,7 +40,7 @@ namespace UnityEngine
         public static void Key(KeyCode key) { Input.pendingKey = key; }
 
         // Runs an action at the start of the next frame (the plugin's events come this way).
-        public static void Post(Action action) { posted.Add(action); }
+        internal static void Post(Action action) { posted.Add(action); }
 
         public static void Frame()
         {
@@ -301,9 +301,7 @@ namespace UnityEngine
 
     public class Coroutine { }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -313,8 +311,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; } = 1f / 60f;
         public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get { return 0.02f; } }
-        public static float time { get; internal set; }
+        internal static float fixedDeltaTime { get { return 0.02f; } }
+        internal static float time { get; set; }
         public static float timeScale { get; set; } = 1;
     }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Escape = 27, Space = 32, Alpha0 = 48, Alpha1,
+        Escape = 27, Space = 32, Alpha0 = 48, Alpha1,
     }
 
     public struct Touch
@@ -22,13 +22,13 @@ namespace UnityEngine
         internal static KeyCode? pendingKey;
         static Vector2? ending;
         static KeyCode? releasing;
-        static KeyCode down = KeyCode.None, up = KeyCode.None;
+        static KeyCode? down, up;
 
         public static Touch[] touches { get; private set; } = new Touch[0];
         public static int touchCount { get { return touches.Length; } }
 
-        public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == down; }
-        public static bool GetKeyUp(KeyCode key) { return key != KeyCode.None && key == up; }
+        public static bool GetKeyDown(KeyCode key) { return key == down; }
+        public static bool GetKeyUp(KeyCode key) { return key == up; }
 
         // A touch begins on one frame and ends on the next; a key goes down, then up.
         internal static void NextFrame()
@@ -40,9 +40,9 @@ namespace UnityEngine
             pendingTouch = null;
             touches = list.ToArray();
 
-            up = releasing ?? KeyCode.None;
+            up = releasing;
             releasing = pendingKey;
-            down = pendingKey ?? KeyCode.None;
+            down = pendingKey;
             pendingKey = null;
         }
     }

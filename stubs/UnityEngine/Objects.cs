@@ -112,8 +112,8 @@ namespace UnityEngine
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        internal Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+        internal AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }
 
     public class Component : Object
@@ -127,7 +127,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() where T : Component { return go.GetComponentInParent<T>(); }
 
         public Renderer renderer { get { return go.renderer; } }
         public Animation animation { get { return go.animation; } }
@@ -159,12 +158,11 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, methodName); }
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -173,7 +171,7 @@ namespace UnityEngine
         Vector3 localScl = Vector3.one;
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+        internal Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Vector3 position
@@ -184,22 +182,22 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
-            set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+            get { return parentTransform == null ? localRot : Quaternion.Product(parentTransform.rotation, localRot); }
+            set { localRot = parentTransform == null ? value : Quaternion.Product(Quaternion.Inverse(parentTransform.rotation), value); }
         }
 
-        public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
+        internal Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
-            Vector3 inParent = localPos + localRot * Vector3.Scale(localScl, p);
+            Vector3 inParent = localPos + Quaternion.Rotate(localRot, Vector3.Scale(localScl, p));
             return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 inParent = parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
-            Vector3 r = Quaternion.Inverse(localRot) * (inParent - localPos);
+            Vector3 r = Quaternion.Rotate(Quaternion.Inverse(localRot), Vector3.Difference(inParent, localPos));
             return new Vector3(Div(r.x, localScl.x), Div(r.y, localScl.y), Div(r.z, localScl.z));
         }
 
@@ -240,10 +238,8 @@ namespace UnityEngine
             return t;
         }
 
-        public void Translate(float x, float y, float z) { position = position + rotation * new Vector3(x, y, z); }
-        public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        public void Translate(float x, float y, float z) { position = position + Quaternion.Rotate(rotation, new Vector3(x, y, z)); }
+        public void Rotate(float x, float y, float z) { localRot = Quaternion.Product(localRot, Quaternion.Euler(x, y, z)); }
 
         internal override void CopyFrom(Component source)
         {
@@ -259,7 +255,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

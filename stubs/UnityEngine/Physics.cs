@@ -26,7 +26,7 @@ namespace UnityEngine
         public bool isTrigger;
 
         // The body on this object or the nearest one above it.
-        public Rigidbody2D attachedRigidbody
+        internal Rigidbody2D attachedRigidbody
         {
             get
             {
@@ -78,7 +78,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        internal static Vector2 gravity = new Vector2(0, -9.81f);
 
         static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
         static readonly List<Collider2D> colliders = new List<Collider2D>();
@@ -103,9 +103,9 @@ namespace UnityEngine
             foreach (Rigidbody2D b in bodies.ToArray())
             {
                 if (!Live(b) || b.isKinematic) continue;
-                b.velocity = b.velocity + gravity * (b.gravityScale * dt);
-                b.transform.position = b.transform.position + (Vector3)(b.velocity * dt);
-                b.transform.rotation = b.transform.rotation * Quaternion.Euler(0, 0, b.angularVelocity * dt);
+                b.velocity = b.velocity + (Vector2)Vector3.Times(gravity, b.gravityScale * dt);
+                b.transform.position = b.transform.position + Vector3.Times(b.velocity, dt);
+                b.transform.rotation = Quaternion.Product(b.transform.rotation, Quaternion.Euler(0, 0, b.angularVelocity * dt));
             }
 
             List<Collider2D> live = colliders.FindAll(c => Live(c) && c.enabled);

@@ -5,7 +5,7 @@ namespace UnityEngine
     public class Texture : Object
     {
         public float mipMapBias;
-        public Texture(string name) { this.name = name; }
+        internal Texture(string name) { this.name = name; }
     }
 
     public class Texture2D : Texture
@@ -15,7 +15,7 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public Shader(string name) { this.name = name; }
+        internal Shader(string name) { this.name = name; }
         public static void WarmupAllShaders() { }
     }
 
@@ -27,7 +27,7 @@ namespace UnityEngine
         public Shader shader = new Shader("Unlit/Transparent");
 
         public Material(string name) { this.name = name; }
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             color = source.color;
