@@ -2,7 +2,7 @@ public class ButtonShopReturn : GUIButton
 {
 	protected override void action()
 	{
-		// Closes the whole shop: the index page owns the shared panel, which closes with it.
+		// Closes the whole shop dialog rather than a single sub-page.
 		GSceneGame.obj.dialogShopIndex.hide();
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using static com;
 using Hierarchy = com.hierarchy;
 using Interpolation = com.interpolation;
 using System.Collections.Generic;
@@ -101,7 +102,7 @@ public class GSceneGame : MonoBehaviour
         world = obj.WorldObject;
 
         //fix rand engine
-        com.rand.reseed();        
+        rand.reseed();        
     }
 
     void Start()

@@ -7,7 +7,6 @@ public class Rotator : MonoBehaviour
 {
     public void reset()
     {
-        if (transform.childCount > 0)
-            com.hierarchy.activateChildExclusive(transform, 0);
+        com.hierarchy.activateChildExclusive(transform, 0);
     }
 }
