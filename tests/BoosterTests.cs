@@ -71,38 +71,34 @@ public class BoosterTests
     public void BoostersAreBoughtWithBerriesAndKeptAcrossLaunches()
     {
         string data = Session.Played(x => x.BerriesAmount = 8);
-        using (Session s = new Session(data))
-        {
-            s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBoosters", "wait 0.3");
-            string page = s.Screen();
-            Assert.Equal("SPEEDUP", Session.Shown(page, "BoosterTitle"));
-            Assert.Equal("7", Session.Shown(page, "BoosterPrice"));
-            s.Do("tap ButtonBoosterSelectorSurprise", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.1");
-            string bought = s.Screen();
-            Assert.Equal("SURPRISE", Session.Shown(bought, "BoosterTitle"));
-            Assert.Equal("Frame", Session.Shown(bought, "ButtonBoosterSelectorSurprise/FrameActive"));
-            Assert.Null(Session.Shown(bought, "ButtonBoosterSelectorSpeedUp/FrameActive"));
-            Assert.Equal("1", Session.Shown(bought, "ButtonBoosterSelectorSurprise/TextCount"));
-            Assert.Equal("7", Session.Shown(bought, "DialogShopCommon/BerriesCounter"));
-            Assert.Contains("<BoosterSurpriseAmount>1</BoosterSurpriseAmount>", s.Settings());
+        using Session s = new Session(data);
+        s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBoosters", "wait 0.3");
+        string page = s.Screen();
+        Assert.Equal("SPEEDUP", Session.Shown(page, "BoosterTitle"));
+        Assert.Equal("7", Session.Shown(page, "BoosterPrice"));
+        s.Do("tap ButtonBoosterSelectorSurprise", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.1");
+        string bought = s.Screen();
+        Assert.Equal("SURPRISE", Session.Shown(bought, "BoosterTitle"));
+        Assert.Equal("Frame", Session.Shown(bought, "ButtonBoosterSelectorSurprise/FrameActive"));
+        Assert.Null(Session.Shown(bought, "ButtonBoosterSelectorSpeedUp/FrameActive"));
+        Assert.Equal("1", Session.Shown(bought, "ButtonBoosterSelectorSurprise/TextCount"));
+        Assert.Equal("7", Session.Shown(bought, "DialogShopCommon/BerriesCounter"));
+        Assert.Contains("<BoosterSurpriseAmount>1</BoosterSurpriseAmount>", s.Settings());
 
-            s.Do("tap ButtonBoosterSelectorSpeedUp", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.1", "tap ButtonBoosterSelectorShield", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.3");
-            Assert.Equal("Not enough berries", Session.Shown(s.Screen(), "DialogShopNoBerries/Title"));
-            s.Do("tap ButtonBuyBerries", "wait 0.5");
-            Assert.Equal("ButtonBuyBerriesPackage1", Session.Shown(s.Screen(), "ButtonBuyBerriesPackage1"));
-            s.Do("tap ButtonBerriesBack", "wait 0.3", "tap ButtonBuyBoosters", "wait 0.3", "tap ButtonNoBerriesBack", "wait 0.3");
-            string back = s.Screen();
-            Assert.Equal("SHIELD", Session.Shown(back, "BoosterTitle"));
-            Assert.Equal("1", Session.Shown(back, "ButtonBoosterSelectorSpeedUp/TextCount"));
-            Assert.Equal("0", Session.Shown(back, "DialogShopCommon/BerriesCounter"));
-            Assert.DoesNotContain("Exception", s.End());
-        }
-        using (Session again = new Session(data))
-        {
-            again.Do("tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBoosters", "wait 0.3");
-            string page = again.Screen();
-            Assert.Equal("1", Session.Shown(page, "ButtonBoosterSelectorSurprise/TextCount"));
-            Assert.Equal("1", Session.Shown(page, "ButtonBoosterSelectorSpeedUp/TextCount"));
-        }
+        s.Do("tap ButtonBoosterSelectorSpeedUp", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.1", "tap ButtonBoosterSelectorShield", "wait 0.1", "tap ButtonBuyBoosters", "wait 0.3");
+        Assert.Equal("Not enough berries", Session.Shown(s.Screen(), "DialogShopNoBerries/Title"));
+        s.Do("tap ButtonBuyBerries", "wait 0.5");
+        Assert.Equal("ButtonBuyBerriesPackage1", Session.Shown(s.Screen(), "ButtonBuyBerriesPackage1"));
+        s.Do("tap ButtonBerriesBack", "wait 0.3", "tap ButtonBuyBoosters", "wait 0.3", "tap ButtonNoBerriesBack", "wait 0.3");
+        string back = s.Screen();
+        Assert.Equal("SHIELD", Session.Shown(back, "BoosterTitle"));
+        Assert.Equal("1", Session.Shown(back, "ButtonBoosterSelectorSpeedUp/TextCount"));
+        Assert.Equal("0", Session.Shown(back, "DialogShopCommon/BerriesCounter"));
+        Assert.DoesNotContain("Exception", s.End());
+        using Session again = new Session(data);
+        again.Do("tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBoosters", "wait 0.3");
+        string relaunched = again.Screen();
+        Assert.Equal("1", Session.Shown(relaunched, "ButtonBoosterSelectorSurprise/TextCount"));
+        Assert.Equal("1", Session.Shown(relaunched, "ButtonBoosterSelectorSpeedUp/TextCount"));
     }
 }

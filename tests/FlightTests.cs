@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -37,20 +38,32 @@ public class FlightTests
         Assert.DoesNotContain("Exception", all);
     }
 
+    // The space between the first two columns' middles (between their halves) once both are on the
+    // screen, the bird kept up meanwhile: a mode's speed and interval set it.
+    static int ColumnSpacing(Session s)
+    {
+        for (int i = 0; i < 9; i++) s.Do("tap 400 60", "wait 0.2");
+        string screen = s.Screen();
+        int[] middles = Session.Positions(screen, "Top").Zip(Session.Positions(screen, "Bottom"), (top, bottom) => (top[0] + bottom[0]) / 2).Order().ToArray();
+        return middles[1] - middles[0];
+    }
+
     [Fact]
     public void NormalAndHardApplyTheirModes()
     {
         using Session s = new Session(Session.Played());
         s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlay", "wait 1");
         Assert.Equal("ModeTagNormal", Session.Shown(s.Screen(), "DialogReady/ModeTagsGroup/ModeTagNormal"));
-        s.Do("tap 400 60", "wait 4");
+        int normalSpacing = ColumnSpacing(s);
+        s.Do("wait 4");
         string normal = s.Screen();
         Assert.Equal("ModeTagNormal", Session.Shown(normal, "DialogOutro/ModeTagsGroup/ModeTagNormal"));
         Assert.Equal("SignEqual", Session.Shown(normal, "SignsGroup/SignEqual"));
         Assert.Equal("1", Session.Shown(normal, "FlightOverTag/FlightNumber"));
         s.Do("tap ButtonHome", "wait 2", "tap ButtonPlayHard", "wait 1");
         Assert.Equal("ModeTagHard", Session.Shown(s.Screen(), "DialogReady/ModeTagsGroup/ModeTagHard"));
-        s.Do("tap 400 60", "wait 4");
+        Assert.InRange(ColumnSpacing(s), normalSpacing - 40, normalSpacing - 24);
+        s.Do("wait 4");
         string hard = s.Screen();
         Assert.Equal("ModeTagHard", Session.Shown(hard, "DialogOutro/ModeTagsGroup/ModeTagHard"));
         Assert.Null(Session.Shown(hard, "ModeTagNormal"));

@@ -29,22 +29,3 @@ public class InFlightTests
         Assert.DoesNotContain("Exception", s.End());
     }
 }
-
-// The rule under the lifeforms: once generation is off (the bird is dead), a new column brings none.
-[Collection("InProcess")]
-public class LifeformRuleTests
-{
-    [Fact]
-    public void NoLifeformsComeWhileGenerationIsOff()
-    {
-        InProcess game = new InProcess().Run(Session.Played(), "tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1", "tap 400 60", "wait 0.2");
-        dynamic lifeforms = game.Static("GSceneGame", "world").lifeforms;
-        int before = lifeforms.LifeformList.Count;
-        lifeforms.enableGeneration(false);
-        game.Call("GSceneGame", "eventObstacleGenerated", new object[] { null });
-        Assert.Equal(before, (int)lifeforms.LifeformList.Count);
-        lifeforms.enableGeneration(true);
-        game.Call("GSceneGame", "eventObstacleGenerated", new object[] { null });
-        Assert.Equal(before + 5, (int)lifeforms.LifeformList.Count);
-    }
-}

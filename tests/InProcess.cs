@@ -5,13 +5,13 @@ using System.Reflection;
 using System.Runtime.Loader;
 
 // The start run inside the test's process, in a load context of its own so that the game's statics
-// are its own: for what only a test's own call may do (make the billing stand-in pay or refuse), and
-// for looking at the game's objects after a session.
-public sealed class InProcess
+// are its own: for what only a test's own call may do (make the billing stand-in pay or refuse).
+public sealed class InProcess : IDisposable
 {
     static readonly string Dir = Path.GetDirectoryName(typeof(InProcess).Assembly.Location);
     readonly Context context = new Context();
     public string Output;
+    string data;
 
     sealed class Context : AssemblyLoadContext
     {
@@ -34,16 +34,18 @@ public sealed class InProcess
 
     public object Call(string type, string method, params object[] args) { return Type(type).GetMethod(method).Invoke(null, args); }
 
-    public dynamic Static(string type, string field) { return Type(type).GetField(field).GetValue(null); }
-
     public InProcess Run(string data, params string[] commands)
     {
+        this.data = data;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
         StringWriter output = new StringWriter();
         Call("Host.Program", "Run", new StringReader(string.Join("\n", commands)), output, new string[0]);
         Output = output.ToString();
         return this;
     }
+
+    // Removes the run's data folder.
+    public void Dispose() { Directory.Delete(data, true); }
 }
 
 // The in-process sessions set the data folder for the whole process: their tests run one at a time.

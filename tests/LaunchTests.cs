@@ -32,18 +32,14 @@ public class LaunchTests
         string data = Session.NewDataFolder();
         using (StreamWriter old = new StreamWriter(Path.Combine(data, "settings.xml")))
             new XmlSerializer(typeof(App.XSettings)).Serialize(old, new App.XSettings { BerriesAmount = 42, AppRun = 3, IntroductionPlayed = true });
-        using (Session s = new Session(data))
-        {
-            Assert.Equal("42", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
-            Assert.Contains("Migrated from settings version 0", s.End());
-        }
+        using Session s = new Session(data);
+        Assert.Equal("42", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
+        Assert.Contains("Migrated from settings version 0", s.End());
         Assert.False(File.Exists(Path.Combine(data, "settings.xml")));
         Assert.Contains("<AppRun>4</AppRun>", Session.SettingsIn(data));
-        using (Session s = new Session(data))
-        {
-            Assert.Equal("42", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
-            Assert.Contains("Loaded settings version 1", s.End());
-        }
+        using Session again = new Session(data);
+        Assert.Equal("42", Session.Shown(again.Screen(), "DialogHUD/BerriesText"));
+        Assert.Contains("Loaded settings version 1", again.End());
         Assert.Contains("<AppRun>5</AppRun>", Session.SettingsIn(data));
     }
 

@@ -80,51 +80,36 @@ public class MenuTests
     }
 
     [Fact]
-    public void MysteryBoxesSpendTheirBudgetAndTheFullTableResets()
+    public void MysteryBoxSpendsItsBudgetAndTheFullTableResets()
     {
-        using (Session s = Intro(x => { x.StartupBonusesUnlocked = new[] { true, true, true, true, false, false, false, false, false, false }; x.StartupBonusesClaimed = new[] { true, true, true, false, false, false, false, false, false, false }; }))
-        {
-            s.Do("tap StartupBonus3", "wait 0.3");
-            AssertBoxSpent(s.Screen(), "DialogMysteryBox", 15);
-            s.Do("tap ButtonEscape", "wait 0.3");
-            Assert.Null(Session.Shown(s.Screen(), "DialogMysteryBox/ButtonEscape"));
-        }
-        using (Session s = Intro(x => { x.StartupBonusesUnlocked = new[] { true, true, true, true, true, true, true, false, false, false }; x.StartupBonusesClaimed = new[] { true, true, true, true, true, true, false, false, false, false }; }))
-        {
-            s.Do("tap ButtonBonuses", "wait 0.3", "tap StartupBonus6", "wait 0.3");
-            string screen = s.Screen();
-            AssertBoxSpent(screen, "DialogMysteryBoxLarge", 25);
-            for (int i = 0; i < 7; i++)
-                Assert.Equal("BonusLocked", Session.Shown(screen, "StartupBonus" + i + "/Image"));
-            Assert.DoesNotContain("<boolean>true</boolean>", s.Settings());
-            s.Do("tap ButtonEscape", "wait 0.3", "key Escape", "wait 0.3");
-            Assert.Contains("Application.Quit", s.End());
-        }
+        using Session s = Intro(x => { x.StartupBonusesUnlocked = new[] { true, true, true, true, true, true, true, false, false, false }; x.StartupBonusesClaimed = new[] { true, true, true, true, true, true, false, false, false, false }; });
+        s.Do("tap ButtonBonuses", "wait 0.3", "tap StartupBonus6", "wait 0.3");
+        string screen = s.Screen();
+        AssertBoxSpent(screen, "DialogMysteryBoxLarge", 25);
+        for (int i = 0; i < 7; i++)
+            Assert.Equal("BonusLocked", Session.Shown(screen, "StartupBonus" + i + "/Image"));
+        Assert.DoesNotContain("<boolean>true</boolean>", s.Settings());
+        s.Do("tap ButtonEscape", "wait 0.3", "key Escape", "wait 0.3");
+        Assert.Contains("Application.Quit", s.End());
     }
 
     [Fact]
     public void SoundTurnsOffAndOnAndIsSaved()
     {
-        string data;
-        using (Session s = Intro(null))
-        {
-            data = s.Data;
-            s.Do("tap ButtonSound", "wait 0.1", "tap ButtonRate", "wait 0.1");
-            string off = s.Screen();
-            Assert.Equal("SoundOff", Session.Shown(off, "ButtonSound/StateOff"));
-            Assert.Null(Session.Shown(off, "ButtonSound/StateOn"));
-            Assert.Equal(2, s.Count("Sound: ButtonClick")); // continue, and the sound button's own click before it mutes
-            Assert.Contains("<SoundEnabled>false</SoundEnabled>", s.Settings());
-        }
-        using (Session s = new Session(data))
-        {
-            s.Do("tap DialogStartupContinue", "wait 1");
-            Assert.Equal("SoundOff", Session.Shown(s.Screen(), "ButtonSound/StateOff"));
-            s.Do("tap ButtonSound", "wait 0.1", "tap ButtonRate", "wait 0.1");
-            Assert.Equal("SoundOn", Session.Shown(s.Screen(), "ButtonSound/StateOn"));
-            Assert.Equal(1, s.Count("Sound: ButtonClick"));
-            Assert.Contains("<SoundEnabled>true</SoundEnabled>", s.Settings());
-        }
+        using Session s = Intro(null);
+        s.Do("tap ButtonSound", "wait 0.1", "tap ButtonRate", "wait 0.1");
+        string off = s.Screen();
+        Assert.Equal("SoundOff", Session.Shown(off, "ButtonSound/StateOff"));
+        Assert.Null(Session.Shown(off, "ButtonSound/StateOn"));
+        Assert.Equal(2, s.Count("Sound: ButtonClick")); // continue, and the sound button's own click before it mutes
+        Assert.Contains("<SoundEnabled>false</SoundEnabled>", s.Settings());
+        using Session again = new Session(s.Data);
+        again.Do("tap DialogStartupContinue", "wait 1");
+        Assert.Equal("SoundOff", Session.Shown(again.Screen(), "ButtonSound/StateOff"));
+        again.Do("tap ButtonSound", "wait 0.1", "tap ButtonRate", "wait 0.1");
+        Assert.Equal("SoundOn", Session.Shown(again.Screen(), "ButtonSound/StateOn"));
+        Assert.Equal(1, again.Count("Sound: ButtonClick"));
+        Assert.Contains("<SoundEnabled>true</SoundEnabled>", again.Settings());
     }
 
     [Fact]

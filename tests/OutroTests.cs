@@ -12,7 +12,7 @@ public class OutroTests
         s.Do("wait 4");
         string outro = s.Screen();
         string score = Session.Counter(outro, "DialogOutro/CounterCurrent");
-        Assert.NotEqual("", score);
+        Assert.Equal((s.Count("Sound: ColumnsPass1") + s.Count("Sound: ColumnsPass2")).ToString(), score);
         Assert.Equal("ButtonRebirth", Session.Shown(outro, "ButtonRebirthGroup/ButtonRebirth"));
         Assert.Null(Session.Shown(outro, "ButtonRebirthGroup/ButtonRebirth2"));
 

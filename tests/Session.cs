@@ -85,10 +85,13 @@ public sealed class Session : IDisposable
         return output.ToString();
     }
 
+    // Ends the process and removes the data folder (a later launch on the same folder ends first).
     public void Dispose()
     {
         if (!process.HasExited) process.Kill();
+        process.WaitForExit();
         process.Dispose();
+        if (Directory.Exists(Data)) Directory.Delete(Data, true);
     }
 
     // The text or texture shown by the first object at the end of the path, or null.

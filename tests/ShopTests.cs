@@ -52,7 +52,7 @@ public class StoreTests
     [Fact]
     public void APaidPackAddsItsBerriesAndSavesThem()
     {
-        InProcess game = new InProcess();
+        using InProcess game = new InProcess();
         game.Call("GoogleIAB", "setPaysForTests", true);
         string data = Session.Played(x => x.BerriesAmount = 2);
         game.Run(data, "tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBerries", "wait 0.3",
@@ -68,7 +68,7 @@ public class StoreTests
     [Fact]
     public void WithoutBillingTheErrorPageShowsAfterTheTimeout()
     {
-        InProcess game = new InProcess();
+        using InProcess game = new InProcess();
         game.Call("GoogleIAB", "setBillingSupportedForTests", false);
         game.Run(Session.Played(), "tap DialogStartupContinue", "wait 1", "tap ButtonShop", "wait 0.3", "tap ButtonBerries", "wait 1",
             "screen", "tap ButtonInitializeBack", "wait 0.3", "screen", "tap ButtonBerries", "wait 16", "screen");
