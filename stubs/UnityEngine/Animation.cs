@@ -1,5 +1,8 @@
-// Stand-in for the game engine (UnityEngine): animation clips with a length and events. A clip moves
-// nothing; it runs for its length and sends its events as messages to the object's behaviours.
+// Stand-in for the game engine (UnityEngine): animation clips with a length, events and curves. A clip
+// runs for its length and sends its events as messages to the object's behaviours; of the curves, only
+// a GameObject's active state (m_IsActive) is animated: while the clip plays, the object at the curve's
+// path is active where the curve is above one half, and the value at the clip's end stays.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -15,9 +18,11 @@ namespace UnityEngine
     {
         internal float length;
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        internal readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
 
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
         public void AddEvent(AnimationEvent e) { events.Add(e); }
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { curves.Add((relativePath, propertyName, curve)); }
     }
 
     public class AnimationState
@@ -99,6 +104,9 @@ namespace UnityEngine
                 float from = s.previous;
                 s.time += dt * s.speed;
                 s.previous = s.time;
+                foreach ((string path, string property, AnimationCurve curve) in s.clip.curves)
+                    if (property == "m_IsActive")
+                        (path == "" ? transform : transform.FindChild(path)).gameObject.SetActive(curve.Evaluate(Math.Min(s.time, s.clip.length)) > 0.5f);
                 bool over = s.time >= s.clip.length;
                 foreach (AnimationEvent e in s.clip.events.ToArray())
                     if (e.time > from && e.time <= s.time || over && e.time >= s.clip.length && from < e.time)
