@@ -13,7 +13,8 @@ namespace Host
 
             obj.dialogHUD = Dialog<DialogHUD>(ui, true);
             obj.dialogHUD.UseEscapeButton = false;
-            Clips(obj.dialogHUD.gameObject, ("ShowHiScore", 0.3f, null), ("HideHiScore", 0.3f, null));
+            Switch(obj.dialogHUD.gameObject, "ShowHiScore", 0.3f, null, ("HiScoreText", Constant(1)));
+            Switch(obj.dialogHUD.gameObject, "HideHiScore", 0.3f, null, ("HiScoreText", Constant(0)));
             obj.dialogHUD.counter = Counter(obj.dialogHUD.transform, "Counter", font, 0, 3.5f);
             obj.dialogHUD.BerriesText = Text("BerriesText", obj.dialogHUD.transform, "", 2.2f, 4.6f);
             obj.dialogHUD.FliesText = Text("FliesText", obj.dialogHUD.transform, "", 2.2f, 4.3f);
@@ -30,8 +31,9 @@ namespace Host
             obj.hud.buttonPause.gameObject.SetActive(false);
             Clips(obj.hud.buttonPause.gameObject, ("ShowPauseButton", 0.2f, "showOver"), ("HidePauseButton", 0.2f, "hideOver"));
             obj.hud.boosterPanel = Add<BoosterPanel>(Obj("BoosterPanel", obj.hud.transform));
-            Clips(obj.hud.boosterPanel.gameObject, ("ShowBoosters", 0.2f, "showOver"), ("HideBoosters", 0.2f, "hideOver"));
-            obj.hud.boosterPanel.ButtonsGroup = Obj("ButtonsGroup", obj.hud.boosterPanel.transform).transform;
+            Switch(obj.hud.boosterPanel.gameObject, "ShowBoosters", 0.2f, "showOver", ("ButtonsGroup", Constant(1)));
+            Switch(obj.hud.boosterPanel.gameObject, "HideBoosters", 0.2f, "hideOver", ("ButtonsGroup", Constant(0)));
+            obj.hud.boosterPanel.ButtonsGroup = Hidden("ButtonsGroup", obj.hud.boosterPanel.transform).transform;
             Booster<ButtonBoosterLifeformSpeedBug>(obj.hud.boosterPanel.ButtonsGroup, "SpeedUp");
             Booster<ButtonBoosterLifeformMagnetBug>(obj.hud.boosterPanel.ButtonsGroup, "Magnet");
             Booster<ButtonBoosterLifeformShieldBug>(obj.hud.boosterPanel.ButtonsGroup, "Shield");
@@ -126,26 +128,33 @@ namespace Host
             intro.VersionTag = Text("VersionTag", intro.transform, "", 2.5f, -4.7f);
             intro.VersionTag.gameObject.SetActive(false);
             intro.UnlockSound = Sound("Unlock");
-            Button<ButtonPlay>(intro.transform);
-            Button<ButtonPlayEasy>(intro.transform);
-            Button<ButtonPlayHard>(intro.transform);
-            ButtonPlayMode4 mode4 = Button<ButtonPlayMode4>(intro.transform);
-            intro.ButtonLocked = Sprite("ButtonLocked", mode4.transform, "Lock", 0, 0, 0.5f, 0.5f);
-            Clips(intro.ButtonLocked, ("Locked", 0.2f, null), ("Unlocked", 0.2f, null), ("Unlocking", 1, "unlockingOver"));
+            // The intro's own side and the bonus table are shown one at a time; the bonuses button is on both.
+            Transform side = Obj("IntroSide", intro.transform).transform;
+            Switch(intro.gameObject, "SwitchToBonuses", 0.3f, null, ("IntroSide", Constant(0)), ("BonusTable", Constant(1)));
+            Switch(intro.gameObject, "SwitchToIntro", 0.3f, null, ("IntroSide", Constant(1)), ("BonusTable", Constant(0)));
+            Button<ButtonPlay>(side);
+            Button<ButtonPlayEasy>(side);
+            Button<ButtonPlayHard>(side);
+            ButtonPlayMode4 mode4 = Button<ButtonPlayMode4>(side);
+            intro.ButtonLocked = Obj("ButtonLocked", mode4.transform);
+            Sprite("Lock", intro.ButtonLocked.transform, "Lock", 0, 0, 0.5f, 0.5f);
+            Switch(intro.ButtonLocked, "Locked", 0.2f, null, ("Lock", Constant(1)));
+            Switch(intro.ButtonLocked, "Unlocked", 0.2f, null, ("Lock", Constant(0)));
+            Switch(intro.ButtonLocked, "Unlocking", 1, "unlockingOver", ("Lock", Fade()));
             Add<Play4ButtonAnimationEventNotifier>(intro.ButtonLocked);
-            Button<ButtonShop>(intro.transform);
+            Button<ButtonShop>(side);
             intro.ButtonBonuses = Button<ButtonBonuses>(intro.transform).gameObject;
             Clips(intro.ButtonBonuses, ("Shake", 0.3f, null), ("Turn", 0.3f, null), ("Back", 0.3f, null));
             intro.ButtonBonusesGlow = Sprite("ButtonBonusesGlow", intro.ButtonBonuses.transform, "Glow");
-            obj.buttonSound = Button<ButtonSound>(intro.transform);
+            obj.buttonSound = Button<ButtonSound>(side);
             obj.buttonSound.StateOn = Sprite("StateOn", obj.buttonSound.transform, "SoundOn");
             obj.buttonSound.StateOff = Sprite("StateOff", obj.buttonSound.transform, "SoundOff");
-            Button<ButtonLeaderboards>(intro.transform);
-            Button<ButtonRate>(intro.transform);
-            Button<ButtonFacebook>(intro.transform);
+            Button<ButtonLeaderboards>(side);
+            Button<ButtonRate>(side);
+            Button<ButtonFacebook>(side);
 
             // The startup bonus table: berries on most items, a small and a large mystery box.
-            Transform table = Obj("BonusTable", intro.transform).transform;
+            Transform table = Hidden("BonusTable", intro.transform).transform;
             int[] berries = { 1, 2, 3, 0, 4, 5, 0 };
             obj.startupBonuses = new StartupBonusItem[berries.Length];
             for (int i = 0; i < berries.Length; i++)

@@ -78,13 +78,26 @@ namespace Host
         {
             Animation a = g.GetComponent<Animation>() ?? g.AddComponent<Animation>();
             foreach ((string name, float length, string eventName) in list)
-            {
-                AnimationClip clip = new AnimationClip(name, length);
-                if (eventName != null) clip.AddEvent(new AnimationEvent { time = length, functionName = eventName });
-                a.AddClip(clip, name);
-            }
+                a.AddClip(Clip(name, length, eventName), name);
             return a;
         }
+
+        static AnimationClip Clip(string name, float length, string eventName)
+        {
+            AnimationClip clip = new AnimationClip(name, length);
+            if (eventName != null) clip.AddEvent(new AnimationEvent { time = length, functionName = eventName });
+            return clip;
+        }
+
+        // A clip that shows or hides the children at the paths: each is shown while its curve is 1.
+        public static void Switch(GameObject g, string name, float length, string eventName, params (string path, AnimationCurve active)[] curves)
+        {
+            AnimationClip clip = Clip(name, length, eventName);
+            foreach ((string path, AnimationCurve active) in curves) clip.SetCurve(path, typeof(GameObject), "m_IsActive", active);
+            (g.GetComponent<Animation>() ?? g.AddComponent<Animation>()).AddClip(clip, name);
+        }
+
+        public static AnimationCurve Constant(float value) { return new AnimationCurve(new Keyframe(0, value)); }
 
         public static BoxCollider2D Box(GameObject g, float w, float h, string tag = null, bool trigger = false)
         {
