@@ -23,17 +23,21 @@ public class BoosterTests
     public void PanelSlowsTheGameAndTheShieldTakesAHit()
     {
         using Session s = Flying(x => x.BoosterShieldAmount = 2);
+        Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
         s.Do("tap 60 60", "wait 0.3");
         string open = s.Screen();
         s.Do("wait 0.5");
         Assert.InRange(CitiesMoved(open, s.Screen()), 1, 6);
         Assert.Equal("2", Session.Shown(open, "ButtonBoosterLifeformShieldBug/Count"));
+        s.Do("tap 60 60", "wait 0.05");
+        Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
+        s.Fly(0.5f);
 
-        string shielded = s.Do("tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
+        string shielded = s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
         Assert.Contains("* activating: BoosterShield", s.Output);
         Assert.Equal("ShieldRing3", Session.Shown(shielded, "Body/ShieldRing3"));
-        Assert.Equal("1", Session.Shown(shielded, "ButtonBoosterLifeformShieldBug/Count"));
-        s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
+        Assert.Equal("1", Session.Shown(s.Do("tap 60 60", "wait 0.3").Screen(), "ButtonBoosterLifeformShieldBug/Count"));
+        s.Do("tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
         Assert.Contains("Booster 'BoosterShield' is already active!", s.Output);
 
         string hit = s.Fly(8, 560, "Sound: ObstacleHit");
@@ -46,14 +50,28 @@ public class BoosterTests
     }
 
     [Fact]
+    public void TheHiddenPanelTakesNoTapsOnTheIntroOrUnderThePause()
+    {
+        using Session s = new Session(Session.Played(x => x.BoosterShieldAmount = 1));
+        s.Do("tap DialogStartupContinue", "wait 1", "tap 210 770", "wait 0.3", "tap ButtonBoosterLifeformShieldBug", "wait 0.3");
+        Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
+        s.Do("tap ButtonPlayEasy", "wait 1", "tap 400 60", "wait 0.3", "tap ButtonPause", "wait 0.5", "tap 210 770", "wait 0.3");
+        Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
+        string all = s.End();
+        Assert.DoesNotContain("activating", all);
+        Assert.Contains("<BoosterShieldAmount>1</BoosterShieldAmount>", s.Settings());
+        Assert.DoesNotContain("Exception", all);
+    }
+
+    [Fact]
     public void MagnetSpeedUpAndSurpriseRunFromThePanel()
     {
         using Session s = Flying(x => { x.BoosterMagnetAmount = 1; x.BoosterSpeedUpAmount = 1; x.BoosterSurpriseAmount = 1; });
         string magnet = s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformMagnetBug").Fly(0.5f);
         Assert.Contains("* activating: BoosterMagnet", s.Output);
         Assert.Equal("Wave", Session.Shown(magnet, "AttractionField/Wave0"));
-        Assert.Equal("MagnetEmpty", Session.Shown(magnet, "ButtonsGroup/ButtonBoosterLifeformMagnetBug"));
-        s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
+        Assert.Equal("MagnetEmpty", Session.Shown(s.Do("tap 60 60", "wait 0.3").Screen(), "ButtonsGroup/ButtonBoosterLifeformMagnetBug"));
+        s.Do("tap ButtonBoosterLifeformShieldBug").Fly(0.3f);
         Assert.Contains("Not enough boosters", s.Output);
 
         string before = s.Do("tap 60 60", "wait 0.3", "tap ButtonBoosterLifeformSpeedBug").Fly(1.5f);

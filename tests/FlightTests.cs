@@ -9,8 +9,11 @@ public class FlightTests
     public void EasyFlightScoresPassedColumnsAndKeepsTheRecord()
     {
         using Session s = new Session();
-        s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1");
+        s.Do("tap DialogStartupContinue", "wait 1");
+        Assert.Null(Session.Shown(s.Screen(), "DialogHUD/HiScoreText"));
+        s.Do("tap ButtonPlayEasy", "wait 1");
         string ready = s.Screen();
+        Assert.Equal("0", Session.Shown(ready, "DialogHUD/HiScoreText"));
         Assert.Equal("ModeTagEasy", Session.Shown(ready, "DialogReady/ModeTagsGroup/ModeTagEasy"));
         Assert.Null(Session.Shown(ready, "ModeTagNormal"));
         s.Do("tap 400 60");

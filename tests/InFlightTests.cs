@@ -10,7 +10,8 @@ public class InFlightTests
         using Session s = new Session(Session.Played(x => x.HiScoreEasy = 1));
         s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1", "tap 400 60");
         s.Fly(7);
-        string screen = s.Fly(12, awaited: "Sound: BerryConsumed");
+        s.Fly(12, awaited: "Sound: BerryConsumed");
+        string screen = s.Do("tap 60 60", "wait 0.3").Screen(); // the booster panel shows the bugs eaten
         Assert.NotNull(Session.Position(screen, "Body/BodySprite"));
         Assert.Equal("Crown", Session.Shown(screen, "Body/Crown"));
         Assert.Equal(1, s.Count("Sound: CrownBonusConsumed"));

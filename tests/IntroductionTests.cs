@@ -11,7 +11,7 @@ public class IntroductionTests
         s.Do("tap DialogStartupContinue", "wait 1", "key Escape", "wait 0.3");
         string intro = s.Screen();
         Assert.Equal("Introduction", Session.Shown(intro, "GroupUI/Hint"));
-        Assert.Equal("ButtonPlay", Session.Shown(intro, "DialogIntro/ButtonPlay"));
+        Assert.Equal("ButtonPlay", Session.Shown(intro, "IntroSide/ButtonPlay"));
         s.Do("tap ButtonShop", "wait 0.3", "tap ButtonBerries", "wait 0.3");
         Assert.Equal("ButtonGetFreeBerries", Session.Shown(s.Screen(), "DialogShopFreeBerries/ButtonGetFreeBerries"));
         s.Do("tap ButtonGetFreeBerries", "wait 0.3");
@@ -25,7 +25,7 @@ public class IntroductionTests
         Assert.Contains("<BerriesAmount>5</BerriesAmount>", s.Settings());
         s.Do("tap ButtonGo", "wait 0.3");
         string after = s.Screen();
-        Assert.Equal("ButtonPlay", Session.Shown(after, "DialogIntro/ButtonPlay"));
+        Assert.Equal("ButtonPlay", Session.Shown(after, "IntroSide/ButtonPlay"));
         Assert.Null(Session.Shown(after, "GroupUI/Hint"));
         string all = s.End();
         Assert.DoesNotContain("Application.Quit", all);

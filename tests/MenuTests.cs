@@ -17,12 +17,15 @@ public class MenuTests
     public void Mode4UnlocksForAHundredBerriesAndPlaysTheWhiteBird()
     {
         using Session s = Intro(x => x.BerriesAmount = 120);
+        Assert.Equal("Lock", Session.Shown(s.Screen(), "ButtonPlayMode4/ButtonLocked/Lock"));
         s.Do("tap ButtonPlayMode4", "wait 0.3");
         Assert.Equal("ButtonUnlockMode4", Session.Shown(s.Screen(), "DialogConfirmMode4Unlock/ButtonUnlockMode4"));
         s.Do("key Escape", "wait 0.3");
         Assert.Null(Session.Shown(s.Screen(), "DialogConfirmMode4Unlock/ButtonUnlockMode4"));
         s.Do("tap ButtonPlayMode4", "wait 0.3", "tap ButtonUnlockMode4", "wait 2");
-        Assert.Equal("20", Session.Shown(s.Screen(), "DialogHUD/BerriesText"));
+        string unlocked = s.Screen();
+        Assert.Equal("20", Session.Shown(unlocked, "DialogHUD/BerriesText"));
+        Assert.Null(Session.Shown(unlocked, "ButtonPlayMode4/ButtonLocked/Lock"));
         Assert.Contains("Unlocking over", s.Output);
         Assert.Contains("<Mode4Unlocked>true</Mode4Unlocked>", s.Settings());
         Assert.Contains("<BerriesAmount>20</BerriesAmount>", s.Settings());
@@ -44,7 +47,7 @@ public class MenuTests
         s.Do("tap ButtonPlayMode4", "wait 0.5");
         Assert.Equal("ButtonBuyBerriesPackage1", Session.Shown(s.Screen(), "DialogShopBerries/ButtonBuyBerriesPackage1"));
         s.Do("tap ButtonBerriesBack", "wait 0.3");
-        Assert.Equal("ButtonPlayMode4", Session.Shown(s.Screen(), "DialogIntro/ButtonPlayMode4"));
+        Assert.Equal("ButtonPlayMode4", Session.Shown(s.Screen(), "IntroSide/ButtonPlayMode4"));
         Assert.DoesNotContain("<Mode4Unlocked>true", s.Settings());
     }
 
@@ -52,7 +55,11 @@ public class MenuTests
     public void PlayingYesterdayUnlocksAnItemThatIsClaimedOnce()
     {
         using Session s = Intro(x => x.LastPlayedTime = DateTime.Now.AddDays(-1));
-        string table = s.Screen();
+        string intro = s.Screen();
+        Assert.Null(Session.Shown(intro, "StartupBonus0/Image"));
+        string table = s.Do("tap ButtonBonuses", "wait 0.3").Screen();
+        Assert.Null(Session.Shown(table, "IntroSide/ButtonPlay"));
+        Assert.Equal("ButtonBonuses", Session.Shown(table, "DialogIntro/ButtonBonuses"));
         Assert.Contains("Unlocking items.", s.Output);
         Assert.Equal("BonusUnlocked", Session.Shown(table, "StartupBonus0/Image"));
         Assert.Equal("BonusLocked", Session.Shown(table, "StartupBonus1/Image"));
@@ -64,19 +71,22 @@ public class MenuTests
         Assert.Equal(1, s.Count("Sound: StartupBonusClaimed"));
         Assert.Contains("Item already claimed.", s.Output);
         Assert.Contains("<StartupBonusesClaimed>\n    <boolean>true</boolean>\n    <boolean>false</boolean>", s.Settings().Replace("\r", ""));
+        string back = s.Do("key Escape", "wait 0.3").Screen();
+        Assert.Equal("ButtonPlay", Session.Shown(back, "IntroSide/ButtonPlay"));
+        Assert.Null(Session.Shown(back, "StartupBonus0/Image"));
     }
 
-    // A mystery box spends its whole budget: each item's amount times its price adds up to it.
-    static void AssertBoxSpent(string screen, string box, int budget)
+    // A mystery box spends its whole budget: each item's amount times its price adds up to it, and
+    // each amount is added and saved.
+    static void AssertBoxSpent(string screen, string settings, string box, int budget)
     {
         int[] prices = { 1, 7, 2, 5, 1 };
         string[] items = { "Berries", "SpeedUp", "Magnet", "Shield", "Surprise" };
         int[] amounts = items.Select(i => int.Parse(Session.Shown(screen, box + "/MysteryBox" + i + "/Amount"))).ToArray();
         Assert.Equal(budget, amounts.Zip(prices, (a, p) => a * p).Sum());
         Assert.Equal(amounts[0].ToString(), Session.Shown(screen, "DialogHUD/BerriesText"));
-        string[] panel = { "SpeedBug", "MagnetBug", "ShieldBug", "SurpriseBug" };
         for (int i = 1; i < 5; i++)
-            Assert.Equal(amounts[i], int.Parse(Session.Shown(screen, "ButtonBoosterLifeform" + panel[i - 1] + "/Count") ?? "0"));
+            Assert.Contains("<Booster" + items[i] + "Amount>" + amounts[i] + "<", settings);
     }
 
     [Fact]
@@ -85,11 +95,13 @@ public class MenuTests
         using Session s = Intro(x => { x.StartupBonusesUnlocked = new[] { true, true, true, true, true, true, true, false, false, false }; x.StartupBonusesClaimed = new[] { true, true, true, true, true, true, false, false, false, false }; });
         s.Do("tap ButtonBonuses", "wait 0.3", "tap StartupBonus6", "wait 0.3");
         string screen = s.Screen();
-        AssertBoxSpent(screen, "DialogMysteryBoxLarge", 25);
-        for (int i = 0; i < 7; i++)
-            Assert.Equal("BonusLocked", Session.Shown(screen, "StartupBonus" + i + "/Image"));
+        AssertBoxSpent(screen, s.Settings(), "DialogMysteryBoxLarge", 25);
+        Assert.Equal("ButtonPlay", Session.Shown(screen, "IntroSide/ButtonPlay")); // the claim flips back to the intro
         Assert.DoesNotContain("<boolean>true</boolean>", s.Settings());
-        s.Do("tap ButtonEscape", "wait 0.3", "key Escape", "wait 0.3");
+        string table = s.Do("tap ButtonEscape", "wait 0.3", "tap ButtonBonuses", "wait 0.3").Screen();
+        for (int i = 0; i < 7; i++)
+            Assert.Equal("BonusLocked", Session.Shown(table, "StartupBonus" + i + "/Image"));
+        s.Do("key Escape", "wait 0.3", "key Escape", "wait 0.3");
         Assert.Contains("Application.Quit", s.End());
     }
 

@@ -35,7 +35,7 @@ public class ShopTests
         Assert.Equal("ButtonBoosters", Session.Shown(s.Screen(), "DialogShopIndex/ButtonBoosters"));
         s.Do("tap ButtonShopReturn", "wait 0.3");
         string intro = s.Screen();
-        Assert.Equal("ButtonPlay", Session.Shown(intro, "DialogIntro/ButtonPlay"));
+        Assert.Equal("ButtonPlay", Session.Shown(intro, "IntroSide/ButtonPlay"));
         Assert.Null(Session.Shown(intro, "DialogShopCommon/BerriesCounter"));
         s.Do("tap ButtonShop", "wait 0.3", "key Escape", "wait 0.3");
         Assert.Null(Session.Shown(s.Screen(), "DialogShopIndex/ButtonBoosters"));
