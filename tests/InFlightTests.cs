@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Job 3: what the bird eats in flight (Easy brings a berry, a fly and each bug with every column,
@@ -10,19 +11,19 @@ public class InFlightTests
         using Session s = new Session(Session.Played(x => x.HiScoreEasy = 1));
         s.Do("tap DialogStartupContinue", "wait 1", "tap ButtonPlayEasy", "wait 1", "tap 400 60");
         s.Fly(7);
-        s.Fly(12, awaited: "Sound: BerryConsumed");
-        string screen = s.Do("tap 60 60", "wait 0.3").Screen(); // the booster panel shows the bugs eaten
+        string screen = s.Fly(12, awaited: "Sound: BerryConsumed");
         Assert.NotNull(Session.Position(screen, "Body/BodySprite"));
         Assert.Equal("Crown", Session.Shown(screen, "Body/Crown"));
         Assert.Equal(1, s.Count("Sound: CrownBonusConsumed"));
+        string outro = s.Do("wait 4").Screen(); // the counts once the flight is over, and saved
         int berries = s.Count("Sound: BerryConsumed");
         Assert.True(berries >= 1);
-        Assert.Equal(berries.ToString(), Session.Shown(screen, "DialogHUD/BerriesText"));
-        int eaten = int.Parse(Session.Shown(screen, "DialogHUD/FliesText"));
+        Assert.Equal(berries.ToString(), Session.Shown(outro, "DialogHUD/BerriesText"));
+        int eaten = int.Parse(Session.Shown(outro, "DialogHUD/FliesText"));
         Assert.True(eaten >= 1);
-        foreach (string bug in new[] { "SpeedBug", "MagnetBug", "ShieldBug", "SurpriseBug" })
+        foreach (string booster in new[] { "SpeedUp", "Magnet", "Shield", "Surprise" })
         {
-            int boosters = int.Parse(Session.Shown(screen, "ButtonBoosterLifeform" + bug + "/Count"));
+            int boosters = int.Parse(Regex.Match(s.Settings(), "<Booster" + booster + "Amount>(\\d+)<").Groups[1].Value);
             Assert.True(boosters >= 1);
             eaten += boosters;
         }

@@ -129,6 +129,9 @@ public sealed class Session : IDisposable
             Do(bird[1] < height ? "tap 400 60" : "wait 0.03");
             screen = Screen();
         }
+        // A touch ends on the frame after it began, and a frame with two touches counts as no tap: one
+        // frame more lets the next command's tap count.
+        Do("wait 0.01");
         return screen;
     }
 
