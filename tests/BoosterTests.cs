@@ -56,7 +56,9 @@ public class BoosterTests
         s.Do("tap DialogStartupContinue", "wait 1", "tap 210 770", "wait 0.3", "tap ButtonBoosterLifeformShieldBug", "wait 0.3");
         Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
         s.Do("tap ButtonPlayEasy", "wait 1", "tap 400 60", "wait 0.3", "tap ButtonPause", "wait 0.5", "tap 210 770", "wait 0.3");
-        Assert.Null(Session.Shown(s.Screen(), "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
+        string paused = s.Screen();
+        Assert.Equal("ButtonResumeEasy", Session.Shown(paused, "ResumeGroup/ButtonResumeEasy"));
+        Assert.Null(Session.Shown(paused, "ButtonsGroup/ButtonBoosterLifeformShieldBug"));
         string all = s.End();
         Assert.DoesNotContain("activating", all);
         Assert.Contains("<BoosterShieldAmount>1</BoosterShieldAmount>", s.Settings());
