@@ -94,7 +94,7 @@ namespace Host
         {
             AnimationClip clip = Clip(name, length, eventName);
             foreach ((string path, AnimationCurve active) in curves) clip.SetCurve(path, typeof(GameObject), "m_IsActive", active);
-            (g.GetComponent<Animation>() ?? g.AddComponent<Animation>()).AddClip(clip, name);
+            Clips(g).AddClip(clip, name);
         }
 
         public static AnimationCurve Constant(float value) { return new AnimationCurve(new Keyframe(0, value)); }
