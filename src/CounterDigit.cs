@@ -52,6 +52,9 @@ public class CounterDigit : Proto
     public void setDigit(int d)
     {
         Plane0.material.mainTexture = font.Digits[d];
+        // A roll still running stops here, so its rollOver cannot bring its glyph back.
+        TimeLeft = 0.0f;
+        DigitsGroup.rotation = Quaternion.Euler(0, 0, 0);
 
         com.surf.setAlpha(Plane0.renderer.material, 1.0f);
         com.surf.setAlpha(Plane1.renderer.material, 0.0f);

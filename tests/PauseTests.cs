@@ -33,6 +33,13 @@ public class PauseTests
 
         s.Do("tap 400 60", "wait 0.3", "tap ButtonPause", "wait 0.3", "tap ButtonPauseHome", "wait 1.5");
         Assert.Equal("1.1", Session.Shown(s.Screen(), "DialogIntro/VersionTag"));
+
+        // Home while the score still rolls: the intro's counter stays blank.
+        s.Do("tap ButtonPlayEasy", "wait 1", "tap 400 60", "wait 0.3").Fly(8, 400, "Sound: ColumnsPass");
+        s.Do("tap ButtonPause", "wait 0.25", "tap ButtonPauseHome", "wait 1.5");
+        string home = s.Screen();
+        Assert.Equal("1.1", Session.Shown(home, "DialogIntro/VersionTag"));
+        Assert.Equal("", Session.Counter(home, "DialogHUD/Counter"));
         Assert.DoesNotContain("Exception", s.End());
     }
 }
