@@ -164,14 +164,14 @@ public class Proto : MonoBehaviour
 
 	public void pause(bool doPause)			
 	{ 
+		// Pausing again keeps the first snapshot, taken while the bodies and clips still moved.
+		if(doPause && Paused) return;
 		Paused = doPause;
 		
 		
 		// if pausing, collect states of all the pauseable elemnents
 		if(doPause) 
 		{ 
-			// Pausing twice replaces the first snapshot, so velocities recorded while frozen
-			// (zero) would be restored.
 			ElementStates.Clear();
 			collectPauseableElementStates(transform);
 			
