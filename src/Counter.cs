@@ -89,12 +89,12 @@ public class Counter : Proto
 
     /// <summary>
     /// Called when a digit finishes rolling; the centre runs from the highest used digit's left
-    /// edge to the ones digit's right edge.
+    /// edge (the last digit when the number is longer) to the ones digit's right edge.
     /// </summary>
     public void digitsChanged()
     {
         if (Autocenter) {
-            float min = Digits[length() - 1].min();
+            float min = Digits[System.Math.Min(length(), Digits.Length) - 1].min();
             float max = Digits[0].max();
             float center = min + (max - min) / 2;
             OffsetX = DigitsGroup.position.x - center;
