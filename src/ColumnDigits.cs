@@ -7,8 +7,7 @@ public class ColumnDigits: Column
 	
 	public void setNumber( int number )
 	{
-		// The argument is ignored, and the column's id is shown instead.
-		TopDigits.setNumber( id() );
-		BottomDigits.setNumber( id() );
+		TopDigits.setNumber( number );
+		BottomDigits.setNumber( number );
 	}
 }
