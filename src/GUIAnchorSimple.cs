@@ -47,14 +47,14 @@ public class GUIAnchorSimple : MonoBehaviour
 		//якорь от краёв экрана
 		switch (ScreenAnchorH)
 		{
-			case UIAlignHorizontal.Left	: { OffXPixels = (rel_x - (-ScreenWorldHW) + off_x)*PPWU; break; }
+			case UIAlignHorizontal.Left	: { OffXPixels = (rel_x - (-ScreenWorldHW) - off_x)*PPWU; break; }
 			case UIAlignHorizontal.Right: { OffXPixels = (ScreenWorldHW - rel_x + off_x)*PPWU; break; }
 			case UIAlignHorizontal.Center:{ PositionInitialRelX = rel_x/ScreenWorldHW; break; }
 		}
 		switch (ScreenAnchorV)
 		{
 			case UIAlignVertical.Top	: { OffYPixels = (ScreenWorldHH - rel_y + off_y)*PPWU; break; }
-			case UIAlignVertical.Bottom	: { OffYPixels = (rel_y - (-ScreenWorldHH) + off_y)*PPWU; break; }
+			case UIAlignVertical.Bottom	: { OffYPixels = (rel_y - (-ScreenWorldHH) - off_y)*PPWU; break; }
 			case UIAlignVertical.Center	: { PositionInitialRelY = rel_y/ScreenWorldHH; break; }
 		}
 	}
