@@ -56,6 +56,8 @@ public class GUITouchSwipe : GUIControl
                     // swipe.
                     if (SwipeCancelled) break;
                     
+                    // The last movement, up to where the touch ended, counts in the direction too.
+                    Direction += (t.position - TouchLastPosition);
                     
                     // If the decision was made while moving, any click already fired then, so only
                     // a started swipe reports here.
