@@ -58,6 +58,9 @@ public class Signal : Proto {
 	
 	private void switchTo( Transform group )
 	{
+		// Already there or on the way: nothing to switch. A fade still running ends at once first.
+		if( group == ( NextGroup != null ? NextGroup : CurrentGroup ) ) return;
+		if( NextGroup != null ) switchImmediateTo( NextGroup );
 		NextGroup = group;
 		updateRenderers();
 		// The new group starts invisible before being enabled, so it does not flash at full alpha.
