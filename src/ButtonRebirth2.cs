@@ -4,7 +4,7 @@ public class ButtonRebirth2 : GUIButton
 {
     protected override void action()
     {
-        // Same as ButtonRebirth but priced with Rebirth2Price, and nothing is saved here.
+        // Same as ButtonRebirth but priced with Rebirth2Price.
         if (GSceneGame.berriesAmount() >= GSceneGame.Rebirth2Price) {
             GSceneGame.addBerries(-GSceneGame.Rebirth2Price);
             GSceneGame.obj.dialogOutro.reborn();
@@ -12,5 +12,7 @@ public class ButtonRebirth2 : GUIButton
             Debug.LogError("Improbable: Not enough berries");
             GSceneGame.obj.dialogOutro.home();
         }
+
+        App.saveSettings();
     }
 }
