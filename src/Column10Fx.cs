@@ -23,7 +23,7 @@ public class Column10Fx : WorldElement
 	/// </summary>
 	public override void elementBegin()
 	{
-		SectionRenderers = gameObject.GetComponentsInChildren<Renderer>(SectionsGroup);
+		SectionRenderers = SectionsGroup.GetComponentsInChildren<Renderer>(true);
 		ColorCurrent = Colors[UnityEngine.Random.Range(0, Colors.Length)];
 
 		gameObject.animation.Play("Column10Fx");
