@@ -44,8 +44,8 @@ public class Root : MonoBehaviour
 
 	void moveObstacles()
 	{
-		// Putting a child away inside the loop can change childCount while looping.
-		for(int i=0;i<ColumnGroup.childCount;i++)
+		// Backwards, since putting a child away inside the loop takes it out of the group.
+		for(int i=ColumnGroup.childCount-1;i>=0;i--)
 		{
 			Transform child = ColumnGroup.GetChild(i);
 			child.Translate(-Time.deltaTime * Speed, 0f, 0f);
