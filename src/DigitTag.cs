@@ -31,8 +31,8 @@ public class DigitTag: WorldElement
 	{
 		if( StartedFading )
 		{
-			// At 0.1 per second the fade takes about ten seconds, whatever FadeTime is set to.
-			Alpha -= Time.deltaTime * 0.1f;
+			// The fade takes FadeTime seconds.
+			Alpha -= Time.deltaTime / FadeTime;
 			if( Alpha <= 0 )
 			{
 				remove();
