@@ -65,9 +65,10 @@ public class GUIFader : MonoBehaviour
 	
 	public void appear()
 	{
+		// A fade still running keeps the full alpha it started from.
+		if (!IsActive) AlphaMax = renderer.material.color.a;
 		IsActive   = true;
 		Show 	   = true;
-		AlphaMax   = renderer.material.color.a;
 		TimeCurrent = 0;		
 
 		renderer.material.color = new Color (renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, 0);
@@ -84,9 +85,10 @@ public class GUIFader : MonoBehaviour
 	
 	public void disappear()
 	{
+		// A fade still running keeps the full alpha it started from.
+		if (!IsActive) AlphaMax = renderer.material.color.a;
 		IsActive   = true;
 		Show 	   = false;
-		AlphaMax   = renderer.material.color.a;
 		TimeCurrent = 0;
 		
 		if (!gameObject.activeSelf)
