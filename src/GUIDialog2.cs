@@ -203,8 +203,6 @@ public class GUIDialog2 : MonoBehaviour
 			
 			SwitchShowClip = null;				
 			TargetDialog = null;
-			
-			onHideOver ();
 		}
 		else
 		{
