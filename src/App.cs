@@ -231,12 +231,20 @@ public class App
 		// instantiate the XML serializer		
 		XmlSerializer xs = new XmlSerializer(typeof(XSettings));
 		
-		// deserialize the file
-		Settings = xs.Deserialize(xtr) as XSettings;
-				
-		xtr.Close();
-		stringReader.Close();
-		fileReader.Close();
+		// deserialize the file; a file that does not parse leaves the defaults
+		try { Settings = xs.Deserialize(xtr) as XSettings; }
+		catch(InvalidOperationException )
+		{
+			Dbg.logW("Failed to load settings v0.");    		
+			defaultSettings();
+			return false;
+		}
+		finally
+		{
+			xtr.Close();
+			stringReader.Close();
+			fileReader.Close();
+		}
 		
 		return true;
 	}
