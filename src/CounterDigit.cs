@@ -22,7 +22,8 @@ public class CounterDigit : Proto
 
     public override void begin()
     {
-        reset();
+        // A roll started before the first frame (a dialog shown and rolled at once) runs on.
+        if (TimeLeft <= 0.0f) reset();
     }
 
     public override void process()
