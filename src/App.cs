@@ -326,7 +326,7 @@ public class App
 		}
 		finally
 		{
-			if(textReader != null) ((IDisposable)textReader).Dispose();
+			if(textReader != null) textReader.Dispose();
 		}
 		
 		// Only reached when the checksum matched; a failed load leaves the default Settings object

@@ -107,19 +107,19 @@ public class com
         public static float quinticIO(float t, float b, float c, float d) { t /= d / 2; if (t < 1) return c / 2 * t * t * t * t * t + b; t -= 2; return c / 2 * (t * t * t * t * t + 2) + b; }
 
         // sinusoidal wave
-        public static float sinI(float t, float b, float c, float d) { return -c * (float)Mathf.Cos(t / d * (Mathf.PI / 2)) + c + b; }
-        public static float sinO(float t, float b, float c, float d) { return c * (float)Mathf.Sin(t / d * (Mathf.PI / 2)) + b; }
-        public static float sinIO(float t, float b, float c, float d) { return -c / 2 * (float)(Mathf.Cos(Mathf.PI * t / d) - 1) + b; }
+        public static float sinI(float t, float b, float c, float d) { return -c * Mathf.Cos(t / d * (Mathf.PI / 2)) + c + b; }
+        public static float sinO(float t, float b, float c, float d) { return c * Mathf.Sin(t / d * (Mathf.PI / 2)) + b; }
+        public static float sinIO(float t, float b, float c, float d) { return -c / 2 * (Mathf.Cos(Mathf.PI * t / d) - 1) + b; }
 
         // exponential t^n
-        public static float expI(float t, float b, float c, float d) { return c * (float)Mathf.Pow(2, 10 * (t / d - 1)) + b; }
-        public static float expO(float t, float b, float c, float d) { return c * (-(float)Mathf.Pow(2, -10 * t / d) + 1) + b; }
-        public static float expIO(float t, float b, float c, float d) { t /= d / 2; if (t < 1) return c / 2 * (float)Mathf.Pow(2, 10 * (t - 1)) + b; t--; return c / 2 * (-(float)Mathf.Pow(2, -10 * t) + 2) + b; }
+        public static float expI(float t, float b, float c, float d) { return c * Mathf.Pow(2, 10 * (t / d - 1)) + b; }
+        public static float expO(float t, float b, float c, float d) { return c * (-Mathf.Pow(2, -10 * t / d) + 1) + b; }
+        public static float expIO(float t, float b, float c, float d) { t /= d / 2; if (t < 1) return c / 2 * Mathf.Pow(2, 10 * (t - 1)) + b; t--; return c / 2 * (-Mathf.Pow(2, -10 * t) + 2) + b; }
 
         // circular sqrt(1-t^2)
-        public static float circI(float t, float b, float c, float d) { t /= d; return -c * ((float)Mathf.Sqrt(1 - t * t) - 1) + b; }
-        public static float circO(float t, float b, float c, float d) { t /= d; t--; return c * (float)Mathf.Sqrt(1 - t * t) + b; }
-        public static float circIO(float t, float b, float c, float d) { t /= d / 2; if (t < 1) return -c / 2 * ((float)Mathf.Sqrt(1 - t * t) - 1) + b; t -= 2; return c / 2 * ((float)Mathf.Sqrt(1 - t * t) + 1) + b; }
+        public static float circI(float t, float b, float c, float d) { t /= d; return -c * (Mathf.Sqrt(1 - t * t) - 1) + b; }
+        public static float circO(float t, float b, float c, float d) { t /= d; t--; return c * Mathf.Sqrt(1 - t * t) + b; }
+        public static float circIO(float t, float b, float c, float d) { t /= d / 2; if (t < 1) return -c / 2 * (Mathf.Sqrt(1 - t * t) - 1) + b; t -= 2; return c / 2 * (Mathf.Sqrt(1 - t * t) + 1) + b; }
     }
 
     public class xform

@@ -79,11 +79,11 @@ public class CounterDigit : Proto
     }
 
     public float min() {
-        return ((Renderer)Plane0).renderer.bounds.min.x;
+        return Plane0.renderer.bounds.min.x;
     }
 
     public float max() {
-        return ((Renderer)Plane0).renderer.bounds.max.x;
+        return Plane0.renderer.bounds.max.x;
     }
 
     public bool empty()
@@ -95,9 +95,9 @@ public class CounterDigit : Proto
     {
         DigitsGroup.rotation = Quaternion.Euler(0, 0, 0);
 
-        ((Renderer)Plane0).renderer.material.color = new Color(((Renderer)Plane0).renderer.material.color.r,
-                                                               ((Renderer)Plane0).renderer.material.color.g,
-                                                               ((Renderer)Plane0).renderer.material.color.b, 1.0f);
+        Plane0.renderer.material.color = new Color(Plane0.renderer.material.color.r,
+                                                               Plane0.renderer.material.color.g,
+                                                               Plane0.renderer.material.color.b, 1.0f);
 
         // The new glyph moves to Plane0; Plane1 keeps the alpha left by the last applyAlpha.
         Plane0.material.mainTexture = Plane1.material.mainTexture;

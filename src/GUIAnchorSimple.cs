@@ -102,6 +102,6 @@ public class GUIAnchorSimple : MonoBehaviour
 	{
 		ScreenWorldHW = Camera.main.orthographicSize * Camera.main.aspect;
 		ScreenWorldHH = Camera.main.orthographicSize;
-		PPWU	= ((float)Screen.height) /  Camera.main.orthographicSize;
+		PPWU	= Screen.height /  Camera.main.orthographicSize;
 	}
 }

@@ -131,10 +131,10 @@ public class Play
     /// </summary>
     private static void submitAuthenticationData()
     {
-        PlayGameServices.submitScore(GSceneGame.inst.ModeEasy.LeaderboardID, (long)GSceneGame.inst.ModeEasy.HiScore);
-        PlayGameServices.submitScore(GSceneGame.inst.ModeNormal.LeaderboardID, (long)GSceneGame.inst.ModeNormal.HiScore);
-        PlayGameServices.submitScore(GSceneGame.inst.ModeHard.LeaderboardID, (long)GSceneGame.inst.ModeHard.HiScore);
-        PlayGameServices.submitScore(GSceneGame.inst.Mode4.LeaderboardID, (long)GSceneGame.inst.Mode4.HiScore);
+        PlayGameServices.submitScore(GSceneGame.inst.ModeEasy.LeaderboardID, GSceneGame.inst.ModeEasy.HiScore);
+        PlayGameServices.submitScore(GSceneGame.inst.ModeNormal.LeaderboardID, GSceneGame.inst.ModeNormal.HiScore);
+        PlayGameServices.submitScore(GSceneGame.inst.ModeHard.LeaderboardID, GSceneGame.inst.ModeHard.HiScore);
+        PlayGameServices.submitScore(GSceneGame.inst.Mode4.LeaderboardID, GSceneGame.inst.Mode4.HiScore);
     }
 
     /// <summary>
