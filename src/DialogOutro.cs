@@ -21,10 +21,10 @@ public class DialogOutro : GUIDialog2
     public GameObject ModeTagNormal;
     public GameObject ModeTagHard;
     public GameObject ModeTagMode4;
-    public new Transform ButtonRebirthGroup;
-    public new GameObject ButtonRebirth;
-    public new GameObject ButtonRebirth2;
-    public new GameObject ButtonRebirthNoBerries;
+    public Transform ButtonRebirthGroup;
+    public GameObject ButtonRebirth;
+    public GameObject ButtonRebirth2;
+    public GameObject ButtonRebirthNoBerries;
     public GameObject HiScore;
     /// <summary>
     /// Set by reborn() and read once in the restart hide callback, which clears it again.

@@ -7,8 +7,8 @@ public class FlightOverTag : Proto
 {
 //   Inspector
 //---------------------------------------------------
-  public new Renderer[] Renderers;
-    public new TextMesh FlightNumber;
+  public Renderer[] Renderers;
+    public TextMesh FlightNumber;
 //---------------------------------------------------
 
   public override void begin()
