@@ -342,11 +342,7 @@ public class App
 	//
 	private static uint generateComplexChecksumAlgorithmA(string str)
 	{
-		uint checksum 	= 0; 
-		
-		checksum = com.crypto.generateAdler32Checksum(str);
-		
-		return checksum;
+		return com.crypto.generateAdler32Checksum(str);
 	}
 	
 	

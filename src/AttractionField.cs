@@ -129,8 +129,7 @@ public class AttractionField : Proto
 
     public void resetAbsoluteRotation()
     {
-        Quaternion rotation = Quaternion.identity;
-        transform.rotation = rotation;
+        transform.rotation = Quaternion.identity;
     }
 
 }

@@ -144,8 +144,7 @@ public class AttractionFieldComplex : Proto
 
     public void resetAbsoluteRotation()
     {
-        Quaternion rotation = Quaternion.identity;
-        transform.rotation = rotation;
+        transform.rotation = Quaternion.identity;
     }
 
 }

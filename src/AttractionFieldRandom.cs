@@ -163,8 +163,7 @@ public class AttractionFieldRandom : Proto
 
 	public void resetAbsoluteRotation()
 	{
-		Quaternion quaternionZero = Quaternion.identity;
-		gameObject.transform.rotation = quaternionZero;
+		gameObject.transform.rotation = Quaternion.identity;
 	}
 
 }

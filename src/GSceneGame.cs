@@ -122,7 +122,7 @@ public class GSceneGame : MonoBehaviour
         // Subscribes the sign-in and score handlers before any score can be submitted at the end
         // of a game.
         Play.initialize();
-        activateIntro();;
+        activateIntro();
         App.AppRun++;
         App.saveSettings();
     }

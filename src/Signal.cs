@@ -77,7 +77,6 @@ public class Signal : Proto {
 		NextGroup = null;
 		
 		updateRenderers();
-		updateRenderers();
 		setAlpha( CurrentRenderers, 1.0f );
 		
 		// All three groups are hidden before the target is shown, so only one stays active.
