@@ -41,7 +41,7 @@ public class AxLog : MonoBehaviour
 	}
 
     // col is a rgba hex uint.
-    public void print(string text, uint col = 255)
+    public void print(string text, uint col = (uint)Dbg.LogLineColor.Default)
     {
         if (!LogEnabled)
             return;
