@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Job 4: the booster panel in flight and each booster; the shop's boosters page (part of job 7).
+// The booster panel in flight and each booster; the shop's boosters page.
 public class BoosterTests
 {
     static Session Flying(System.Action<App.XSettings> boosters)

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Job 2: a flight in each mode, from ready to the outro; the record kept, saved and submitted.
+// A flight in each mode, from ready to the outro; the record kept, saved and submitted.
 public class FlightTests
 {
     [Fact]

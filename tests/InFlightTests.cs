@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Job 3: what the bird eats in flight (Easy brings a berry, a fly and each bug with every column,
+// What the bird eats in flight (Easy brings a berry, a fly and each bug with every column,
 // the lifeforms at the height the bird keeps to).
 public class InFlightTests
 {

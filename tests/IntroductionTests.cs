@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 8: the first-run introduction through the shop, with its free berries and flies.
+// The first-run introduction through the shop, with its free berries and flies.
 public class IntroductionTests
 {
     [Fact]

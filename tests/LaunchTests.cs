@@ -2,7 +2,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Xunit;
 
-// Job 1: launch, settings, runs, intro with version tag, the on-screen log.
+// Launch, settings, runs, intro with version tag, the on-screen log.
 public class LaunchTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 9 to 14: Mode 4, the startup bonus table and its mystery boxes, sound, leaderboards and links,
+// Mode 4, the startup bonus table and its mystery boxes, sound, leaderboards and links,
 // Escape on the intro, and the counter scene.
 public class MenuTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 6: the outro's restart, home, and rebirth for 5 then 15 berries; too few berries lead to the shop.
+// The outro's restart, home, and rebirth for 5 then 15 berries; too few berries lead to the shop.
 public class OutroTests
 {
     [Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 5: pause, resume (button or Escape), restart and home.
+// Pause, resume (button or Escape), restart and home.
 public class PauseTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Job 7: the shop's index, flies and berries pages, their back buttons and Escape.
+// The shop's index, flies and berries pages, their back buttons and Escape.
 public class ShopTests
 {
     [Fact]
@@ -43,7 +43,7 @@ public class ShopTests
     }
 }
 
-// Job 7's billing: only a test's own call makes the billing stand-in pay, or refuse billing.
+// The shop's billing: only a test's own call makes the billing stand-in pay, or refuse billing.
 [Collection("InProcess")]
 public class StoreTests
 {
