@@ -109,9 +109,9 @@ public class AttractionField : Proto
                 float scale = ScaleStart + (ScaleEnd - ScaleStart) * r;
                 wave.go.transform.localScale = new Vector3(scale, scale, 1);
 
-                float tmp = WaveLifetimeAlpha.Evaluate(r);
+                float alpha = WaveLifetimeAlpha.Evaluate(r);
                 // Fades by darkening the RGB at full alpha, which suits additive-style materials.
-                wave.go.renderer.material.color = new Color(WaveColor.r * tmp, WaveColor.g * tmp, WaveColor.b * tmp, 1);
+                wave.go.renderer.material.color = new Color(WaveColor.r * alpha, WaveColor.g * alpha, WaveColor.b * alpha, 1);
             }
         }
     }
